@@ -1,0 +1,162 @@
+using System;
+using System.Net.NetworkInformation;
+using System.Threading;
+using PrileRex.Common.Entries;
+using PrileRex.Common.Entries.Enums;
+using PrileRex.Common.Models.EventsArgs;
+using PrileRex.Common.Tools.Attributes;
+using PrileRex.Common.Tools.Services;
+using PrileRex.Common.Tools.Services.Interfaces;
+using PrileRex.Common.Tools.Wel;
+using PrileRex.Common.Utility;
+using PrileRex.Network.Extensions.PrileRex.Common.Entries;
+
+namespace PrileRex.Tools.Services
+{
+    [VsService(typeof(IWlanWatcherService), typeof(WlanWatcherService))]
+    public class WlanWatcherService : IWlanWatcherService
+    {
+        [ThreadStatic]
+        private static WlanWatcher _watcher;
+
+        private readonly object _locker;
+
+        private IDataService _svcData;
+        private IDataService SvcData
+        {
+            get { return _svcData ?? (_svcData = VsServicesLocator.GetService<IDataService>()); }
+        }
+
+        #region Handler OnLanStateChanged
+
+        private event EventHandler<NetworkAvailabilityEventArgs> _OnLanStateChanged;
+
+        public event EventHandler<NetworkAvailabilityEventArgs> OnLanStateChanged
+        {
+            add
+            {
+                var receiver = _OnLanStateChanged;
+                EventHandler<NetworkAvailabilityEventArgs> comparand, value2;
+                do
+                {
+                    comparand = receiver;
+                    value2 = (EventHandler<NetworkAvailabilityEventArgs>)Delegate.Combine(comparand, value);
+                    receiver = Interlocked.CompareExchange(ref _OnLanStateChanged, value2, comparand);
+                } while (receiver != comparand);
+            }
+            remove
+            {
+                var receiver = _OnLanStateChanged;
+                EventHandler<NetworkAvailabilityEventArgs> comparand, value2;
+                do
+                {
+                    comparand = receiver;
+                    value2 = (EventHandler<NetworkAvailabilityEventArgs>)Delegate.Remove(comparand, value);
+                    receiver = Interlocked.CompareExchange(ref _OnLanStateChanged, value2, comparand);
+                } while (receiver != comparand);
+            }
+        }
+
+        private void FireLanStateChanged(NetworkAvailabilityEventArgs data)
+        {
+            lock(_locker)
+            {
+                // запускаем с задержкой в 1 секунду, чтоб в случае отключения, дождаться нормального состояния сети
+                Thread.Sleep(1000);
+
+                SvcData.ResetInterfaces();
+                if(_OnLanStateChanged != null)
+                    _OnLanStateChanged(this, data);
+            }
+        }
+
+        #endregion
+
+        #region Handler OnWlanStateChanged
+
+        private event EventHandler<WlanConnectionStateChangedArgs> _OnWlanStateChanged;
+
+        public event EventHandler<WlanConnectionStateChangedArgs> OnWlanStateChanged
+        {
+            add
+            {
+                var threadSafeState = _OnWlanStateChanged;
+                EventHandler<WlanConnectionStateChangedArgs> comparand, value2;
+                do
+                {
+                    comparand = threadSafeState;
+                    value2 = (EventHandler<WlanConnectionStateChangedArgs>)Delegate.Combine(comparand, value);
+                    threadSafeState = Interlocked.CompareExchange(ref _OnWlanStateChanged, value2, comparand);
+                } while(threadSafeState != comparand);
+            }
+            remove
+            {
+                var threadSafeState = _OnWlanStateChanged;
+                EventHandler<WlanConnectionStateChangedArgs> comparand, value2;
+                do
+                {
+                    comparand = threadSafeState;
+                    value2 = (EventHandler<WlanConnectionStateChangedArgs>)Delegate.Remove(comparand, value);
+                    threadSafeState = Interlocked.CompareExchange(ref _OnWlanStateChanged, value2, comparand);
+                } while(threadSafeState != comparand);
+            }
+        }
+
+        private void FireWlanStateChanged(WlanInterface interfaceData, WlanNotification notificationData)
+        {
+            lock(_locker)
+            {
+                // запускаем с задержкой в 1 секунду, чтоб в случае отключения, дождаться нормального состояния сети
+                Thread.Sleep(1000);
+
+                SvcData.ResetInterfaces();
+                if(_OnWlanStateChanged != null)
+                {
+                    if(notificationData.InterfaceState == WlanState.Associating || notificationData.InterfaceState == WlanState.Connected || notificationData.InterfaceState == WlanState.Disconnecting
+                       || notificationData.InterfaceState == WlanState.Roaming)
+                    {
+                        // если наступило событие Connected, то un Data может быть еще не готов
+                        // для этого, ждем до 7,5 секунд, пока он появится
+                        new RetryHelper(5, 1500)
+                            .TryDoIt(attempt =>
+                                     {
+                                         VsLogger.Information("Waiting, until network changed state to \"{0}\". Attempt: {1}.",
+                                                              notificationData.InterfaceState, attempt);
+
+                                         return SvcData.IsNetworkAvailable == false;
+                                     });
+                    }
+
+                    _OnWlanStateChanged(this, new WlanConnectionStateChangedArgs(interfaceData, notificationData));
+                }
+            }
+        }
+
+        #endregion
+
+        private WlanWatcherService()
+        {
+            _locker = new object();
+
+            if(_watcher == null)
+                _watcher = new WlanWatcher(FireWlanStateChanged);
+        }
+
+        void IWlanWatcherService.RegisterService()
+        {
+            _watcher.Register();
+            NetworkChange.NetworkAvailabilityChanged += OnNetworkAvailability_Changed;
+        }
+
+        void IWlanWatcherService.UnregisterService()
+        {
+            _watcher.Unregister();
+            NetworkChange.NetworkAvailabilityChanged -= OnNetworkAvailability_Changed;
+        }
+
+        private void OnNetworkAvailability_Changed(object sender, NetworkAvailabilityEventArgs args)
+        {
+            FireLanStateChanged(args);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrileRex.Tools.Ui
+{
+    internal interface ILocalizeControl
+    {
+        void Localize();
+    }
+}

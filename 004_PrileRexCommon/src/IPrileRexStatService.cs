@@ -1,0 +1,10 @@
+using PrileRex.Common.Models.EventsArgs;
+using PrileRex.Common.Models.PrileRexStatApi;
+
+namespace PrileRex.Common.Tools.Services.Interfaces
+{
+    public interface IPrileRexStatService
+    {
+        void ReportConnectionEvent(ConnectionEvent ce);
+    }
+}
