@@ -1,0 +1,8 @@
+namespace PrileRex.Common.Entries.Enums
+{
+    public enum VpnState
+    {
+        Disconnected,
+        Connected
+    }
+}

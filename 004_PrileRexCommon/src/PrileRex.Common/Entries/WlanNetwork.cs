@@ -1,0 +1,12 @@
+namespace PrileRex.Common.Entries
+{
+    /// <summary>
+    /// A Wi-Fi network seen by an interface.
+    /// </summary>
+    public class WlanNetwork
+    {
+        public string Ssid { get; set; }
+
+        public bool Security { get; set; }
+    }
+}

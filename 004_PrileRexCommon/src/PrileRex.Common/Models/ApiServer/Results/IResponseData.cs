@@ -1,0 +1,7 @@
+namespace PrileRex.Common.Models.ApiServer.Results
+{
+    public interface IResponseData
+    {
+        bool IsValid();
+    }
+}
