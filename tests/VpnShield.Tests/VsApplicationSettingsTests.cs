@@ -1,3 +1,4 @@
+using System.IO;
 using PrileRex.Common;
 using PrileRex.Common.Entries.Enums;
 using PrileRex.Common.Utility;
@@ -10,7 +11,8 @@ namespace PrileRex.Tests
         [Fact]
         public void NewSettingsAreUpgradedToVersion2AndSavedValuesLoadBack()
         {
-            TestStorage.Use();
+            var file = Path.Combine(TestStorage.Use(), "VPN Shield.settings");
+            File.Delete(file);
 
             var settings = new VsApplicationSettings();
             settings.Load();
@@ -29,6 +31,7 @@ namespace PrileRex.Tests
             Assert.False(loaded.StartAutomatically);
             Assert.Equal("someone", loaded.AccountLogin);
             Assert.Equal(VpnStrategyUi.L2TP, loaded.DefaultVpnStrategy);
+            File.Delete(file);
         }
 
         [Fact]

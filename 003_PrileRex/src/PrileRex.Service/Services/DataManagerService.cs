@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Threading;
 using System.Linq;
 
-using CSharpAnalytics.AutoMeasurement;
+using static CSharpAnalytics.AutoMeasurement;
 using PrileRex.Common.Entries;
 using PrileRex.Common.Entries.Enums;
 using PrileRex.Common.Models;
@@ -16,7 +16,6 @@ using PrileRex.Common.Tools.Services;
 using PrileRex.Common.Tools.Services.Interfaces;
 using PrileRex.Common.Tools.Wel;
 using PrileRex.Common.Utility;
-using VpnShield.Resources;
 using PrileRex.Network.Extensions.PrileRex.Common.Entries;
 
 namespace PrileRex.Tools.Services

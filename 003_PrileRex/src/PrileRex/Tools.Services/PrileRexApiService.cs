@@ -11,7 +11,6 @@ using PrileRex.Common.Models.ApiServer;
 using PrileRex.Common.Models.ApiServer.Results;
 using PrileRex.Common.Tools.Attributes;
 using PrileRex.Common.Tools.Services;
-using PrileRex.Common.Utility.Extensions;
 using PrileRex.ServicesCommunicator;
 using Subscription = PrileRex.Common.Models.ApiServer.Results.Subscription;
 

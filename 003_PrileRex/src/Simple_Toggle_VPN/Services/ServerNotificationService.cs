@@ -11,7 +11,7 @@ using PrileRex.Common.Tools.Services.Interfaces;
 using PrileRex.Common.Tools.Wel;
 using PrileRex.Common.Utility;
 using PrileRex.Properties;
-using VpnShield.ServicesCommunicator;
+using PrileRex.ServicesCommunicator;
 using System.Timers;
 
 namespace PrileRex.Tools.Services

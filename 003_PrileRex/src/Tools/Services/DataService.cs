@@ -1,7 +1,6 @@
 using PrileRex.Common.Entries;
 using PrileRex.Common.Models;
 using PrileRex.Common.Models.ApiServer.Results;
-using PrileRex.Common.Resources;
 using PrileRex.Common.Tools.Attributes;
 using PrileRex.Common.Tools.Extensions.System;
 using PrileRex.Common.Tools.Services;

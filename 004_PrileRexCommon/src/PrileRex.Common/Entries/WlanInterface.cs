@@ -1,4 +1,5 @@
 using System;
+using PrileRex.Common.Entries.Enums;
 
 namespace PrileRex.Common.Entries
 {
@@ -10,5 +11,12 @@ namespace PrileRex.Common.Entries
         public Guid Id { get; set; }
 
         public string Description { get; set; }
+
+        public WlanState State { get; set; }
+
+        /// <summary>
+        /// The networks the interface sees.
+        /// </summary>
+        public WlanNetwork[] Networks { get; set; }
     }
 }

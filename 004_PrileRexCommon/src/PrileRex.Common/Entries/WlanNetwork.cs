@@ -8,5 +8,7 @@ namespace PrileRex.Common.Entries
         public string Ssid { get; set; }
 
         public bool Security { get; set; }
+
+        public bool Connected { get; set; }
     }
 }

@@ -35,10 +35,10 @@ namespace PrileRex.Common.Utility
 
         public static string ToXml(object value)
         {
-            using (var writer = new StringWriter())
+            using (var stream = new MemoryStream())
             {
-                new XmlSerializer(value.GetType()).Serialize(writer, value);
-                return writer.ToString();
+                new XmlSerializer(value.GetType()).Serialize(new StreamWriter(stream, new UTF8Encoding(false)), value);
+                return Encoding.UTF8.GetString(stream.ToArray());
             }
         }
 

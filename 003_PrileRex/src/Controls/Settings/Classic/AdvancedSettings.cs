@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using CSharpAnalytics.AutoMeasurement;
+using CSharpAnalytics;
 using PrileRex.Common.Entries;
 using PrileRex.Common.Entries.Enums;
 using PrileRex.Common.Tools.Extensions.System.Collections.Generic;
@@ -36,9 +36,9 @@ namespace PrileRex.Controls.Settings.Classic
 
         void ILocalizeControl.Localize()
         {
-            _ctrLabel1.Text = Properties.Strings.RecommendHelp;
-            _ctrLabel2.Text = Properties.Strings.PreferredVpnTypeLabel;
-            _ctrCheckBoxUseCustomVpn.Text = Properties.Strings.UseCustomVpnProvider;
+            _ctrLabel1.Text = Strings.RecommendHelp;
+            _ctrLabel2.Text = Strings.PreferredVpnTypeLabel;
+            _ctrCheckBoxUseCustomVpn.Text = Strings.UseCustomVpnProvider;
         }
 
         #endregion

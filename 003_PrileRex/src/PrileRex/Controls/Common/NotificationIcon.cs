@@ -14,17 +14,14 @@ using PrileRex.Common.Models;
 using PrileRex.Common.Models.ApiServer.Requests;
 using PrileRex.Common.Models.ApiServer.Results;
 using PrileRex.Common.Models.EventsArgs;
-using PrileRex.Common.Scheduler;
-using PrileRex.Common.Shell;
 using PrileRex.Common.Tools.Extensions.System;
 using PrileRex.Common.Tools.ProcessingEntries;
 using PrileRex.Common.Tools.Services;
 using PrileRex.Common.Tools.Services.Interfaces;
 using PrileRex.Common.Tools.Wel;
-using PrileRex.Common.Tools.Web;
 using PrileRex.Common.Utility;
 using PrileRex.Controls.Interface;
-using VpnShield.ServicesCommunicator;
+using PrileRex.ServicesCommunicator;
 using PrileRex.Tools.Extensions.PrileRex.Common.Models;
 using PrileRex.Tools.Extensions.PrileRex.Common.Utility;
 using PrileRex.Properties;
@@ -58,7 +55,7 @@ namespace PrileRex.Controls.Common
         private IDataManagerService _svcDataManager;
         private ISettingsService _svcSettings;
         private IAppStateService _svcAppState;
-        private ITorvarelApiService _svcTorvarelApi;
+        private IPrileRexApiService _svcTorvarelApi;
         private IServerNotificationsService _svcNotificationsService;
 
         private int _iconProcessingUpdaterState;
@@ -139,7 +136,7 @@ namespace PrileRex.Controls.Common
         private IDataManagerService DataManager { get { return _svcDataManager ?? (_svcDataManager = VsServicesLocator.GetService<IDataManagerService>()); } }
         private ISettingsService Settings { get { return _svcSettings ?? (_svcSettings = VsServicesLocator.GetService<ISettingsService>()); } }
         private IAppStateService State { get { return _svcAppState ?? (_svcAppState = VsServicesLocator.GetService<IAppStateService>()); } }
-        private ITorvarelApiService TorvarelApi { get { return _svcTorvarelApi ?? (_svcTorvarelApi = VsServicesLocator.GetService<ITorvarelApiService>()); } }
+        private IPrileRexApiService TorvarelApi { get { return _svcTorvarelApi ?? (_svcTorvarelApi = VsServicesLocator.GetService<IPrileRexApiService>()); } }
         private IServerNotificationsService ServerNotification { get { return _svcNotificationsService ?? (_svcNotificationsService = VsServicesLocator.GetService<IServerNotificationsService>()); } }
 
         public IMainForm ParentForm { get; set; }

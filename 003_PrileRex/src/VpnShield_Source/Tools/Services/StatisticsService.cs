@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using PrileRex.Common;
 using PrileRex.Common.Entries;
-using PrileRex.Common.Entries.Vpns;
 using PrileRex.Common.Models.ApiServer;
 using PrileRex.Common.Tools.Extensions.System;
 using PrileRex.Common.Tools.Services;

@@ -12,7 +12,7 @@ namespace PrileRex.Controls.Dialogs.Classic
         private ISettingsService _settings;
         private IDataManagerService _dataManager;
         private IAppStateService _appState;
-        private ITorvarelApiService _torvarelApi;
+        private IPrileRexApiService _torvarelApi;
 
         #region Services
 
@@ -36,9 +36,9 @@ namespace PrileRex.Controls.Dialogs.Classic
             get { return _appState ?? (_appState = VsServicesLocator.GetService<IAppStateService>()); }
         }
 
-        protected ITorvarelApiService TorvarelApi
+        protected IPrileRexApiService TorvarelApi
         {
-            get { return _torvarelApi ?? (_torvarelApi = VsServicesLocator.GetService<ITorvarelApiService>()); }
+            get { return _torvarelApi ?? (_torvarelApi = VsServicesLocator.GetService<IPrileRexApiService>()); }
         }
 
         protected void Close(DialogResult result)

@@ -17,7 +17,7 @@ namespace PrileRex.Tools.Services
     using System.Threading;
     using System.Threading.Tasks;
     using CSharpAnalytics;
-    using CSharpAnalytics.AutoMeasurement;
+    using static CSharpAnalytics.AutoMeasurement;
     using System.Linq;
 
     [VsService(typeof(IAppStateService), typeof(AppStateService))]

@@ -93,7 +93,8 @@ namespace PrileRex.Controls.Dialogs.Classic
 			{
 				return ValidatorHelper.IsValidLogin(UserName)
 				       && ValidatorHelper.IsValidPassword(Password1)
-				       && Password1 == Password2;
+				       && Password1 == Password2
+				       && ValidatorHelper.IsValidEmail(Email);
 			}
 		}
 
@@ -416,6 +417,7 @@ namespace PrileRex.Controls.Dialogs.Classic
 			_ctrTextBoxEmail.Name = "_ctrTextBoxEmail";
 			_ctrTextBoxEmail.Size = new Size(207, 20);
 			_ctrTextBoxEmail.TabIndex = 3;
+			_ctrTextBoxEmail.TextChanged += OnTextBox_TextChanged;
 			_ctrTextBoxEmail.KeyPress += OnTextBox_KeyPress;
 			//
 			// _ctrLabel5

@@ -6,7 +6,6 @@ using CSharpAnalytics;
 using PrileRex.Common.Tools.Services;
 using PrileRex.Common.Tools.Services.Interfaces;
 using PrileRex.Controls.Dialogs.Classic;
-using VpnShield.Resources.Locales;
 using PrileRex.Tools.Extensions.System.Windows.Forms;
 using PrileRex.Tools.Extensions.PrileRex.Common.Subscription;
 using PrileRex.Tools.Ui;

@@ -7,7 +7,6 @@ using PrileRex.Common.Tools.Wel;
 using PrileRex.Common.Utility;
 using PrileRex.Controls.Common;
 using PrileRex.Controls.Interface;
-using VpnShield.Resources;
 using PrileRex.Tools.Ui;
 
 namespace PrileRex.Controls

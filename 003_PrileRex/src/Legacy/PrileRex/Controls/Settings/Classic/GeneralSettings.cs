@@ -22,7 +22,7 @@ namespace PrileRex.Controls.Settings.Classic
 
         void ILocalizeControl.Localize()
         {
-            _ctrCheckBoxStartAuto.Text = Strings.LaunchVpnShieldTaskDescription;
+            _ctrCheckBoxStartAuto.Text = Strings.LaunchPrileRexTaskDescription;
             _ctrCheckBoxReconnectAuto.Text = Strings.ReconnectAutomatically;
             _ctrCheckBoxConnectAuto.Text = Strings.ConnectAutomatically;
         }
@@ -98,7 +98,7 @@ namespace PrileRex.Controls.Settings.Classic
                     .StartNew(
                         () =>
                         {
-                            using (var task = new TaskScheduler.ApplicationLogOnTask())
+                            using (var task = new VpnShield.TaskScheduler.ApplicationLogOnTask())
                             {
                                 if (_ctrCheckBoxStartAuto.Checked)
                                 {

@@ -116,7 +116,7 @@ namespace PrileRex.Controls.Dialogs.Classic
                 this.ToggleLoading(_ctrLoadingLabel, Strings.AccountRecoverLoadMessage);
 
                 // Make recover password api call
-                using (var task = Task.Factory.StartNew(state => TorvarelApi.RecoverPassword(state as string, out error), _ctrTextBoxEmail.Text))
+                using (var task = Task.Factory.StartNew(state => TorvarelApi.RecoverPassword(state as string, ref error), _ctrTextBoxEmail.Text))
                 {
                     task.Wait(Settings.WaitToServerResponseTimeout);
                 }

@@ -32,10 +32,10 @@ namespace PrileRex.Controls.Settings.Classic
             get { return _appState ?? (_appState = VsServicesLocator.GetService<IAppStateService>());}
         }
 
-        private ITorvarelApiService _torvarelApi;
-        protected ITorvarelApiService TorvarelApi
+        private IPrileRexApiService _torvarelApi;
+        protected IPrileRexApiService TorvarelApi
         {
-            get { return _torvarelApi ?? (_torvarelApi = VsServicesLocator.GetService<ITorvarelApiService>());}
+            get { return _torvarelApi ?? (_torvarelApi = VsServicesLocator.GetService<IPrileRexApiService>());}
         }
 
         #endregion

@@ -1,0 +1,2 @@
+// GeneralSettings.Designer.cs imports this namespace; nothing in it is used.
+namespace PrileRex.Common.Language { }

@@ -1,0 +1,10 @@
+namespace PrileRex.Common.Entries
+{
+    public static class WlanNetworkExt
+    {
+        public static bool IsValid(this WlanNetwork extensible)
+        {
+            return extensible != null;
+        }
+    }
+}

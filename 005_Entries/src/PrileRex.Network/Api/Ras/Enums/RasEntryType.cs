@@ -1,0 +1,10 @@
+namespace PrileRex.Network.Api.Ras.Enums
+{
+    /// <summary>
+    /// RASENTRY.dwType (RASET_*).
+    /// </summary>
+    public enum RasEntryType
+    {
+        Vpn = 2
+    }
+}
