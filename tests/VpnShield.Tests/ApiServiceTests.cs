@@ -4,70 +4,110 @@ using PrileRex.Common.Models.ApiServer;
 using PrileRex.Common.Models.ApiServer.Enums;
 using PrileRex.Common.Models.ApiServer.Results;
 using PrileRex.Common.Tools.Services;
-using PrileRex.ServicesCommunicator;
+using PrileRex.Common.Tools.Services.Interfaces;
+using PrileRex.Common.Utility;
 using Xunit;
 
 namespace PrileRex.Tests
 {
+    /// <summary>
+    /// The account jobs through the program's PrileRexApiService, against the account API stand-in.
+    /// </summary>
     [Collection("ApiServer")]
     public class ApiServiceTests
     {
         private readonly ApiServerFixture _server;
+        private readonly string _login = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        private Error _error;
 
         public ApiServiceTests(ApiServerFixture server)
         {
+            TestStorage.Use();
             _server = server;
         }
 
-        private static IVpnApiServer Api { get { return VsServicesLocator.GetService<IVpnApiServer>(); } }
+        private static IPrileRexApiService Api { get { return VsServicesLocator.GetService<IPrileRexApiService>(); } }
 
-        private static string NewLogin()
+        private static ISettingsService Settings { get { return VsServicesLocator.GetService<ISettingsService>(); } }
+
+        private string Email { get { return _login + "@example.com"; } }
+
+        [Fact]
+        public void RegisterThenSignInThenSignOut()
         {
-            return "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            string logoutError = null;
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            Assert.True(Api.Logout(ref logoutError));
+            Assert.True(Api.Login(_login, "pw1", ref _error));
+            Assert.Equal(Email, Settings.AccEmail);
+            Assert.True(Api.Logout(ref logoutError));
+            Assert.Null(Settings.AccSessionId);
+
+            // the session has ended: the server refuses it
+            Assert.False(Api.Logout(ref logoutError));
+            Assert.Contains("sign in again", logoutError);
         }
 
         [Fact]
-        public void RegisterLoginLogout()
+        public void ATakenLoginIsRefused()
         {
-            var login = NewLogin();
-            Assert.True(Api.Register(login, "pw1", login + "@example.com").IsValid());
-            Assert.Equal(GenericError.LoginRegistered, Api.Register(login, "pw1", "other" + login + "@example.com").Error.Code);
-            var session = Api.Login(login, "pw1");
-            Assert.Equal(login + "@example.com", session.Data.UserEmail);
-            Assert.True(Api.Logout(session.Data.Token).IsValid());
-            Assert.Contains("session", Api.Logout(session.Data.Token).Error.Message);
-            Assert.Equal("Wrong login or password.", Api.Login(login, "bad").Error.Message);
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            Assert.False(Api.Register(_login.ToUpperInvariant(), "pw2", "other" + Email, ref _error));
+            Assert.Equal(GenericError.LoginRegistered, _error.Code);
         }
 
         [Fact]
-        public void ChangeRecoverSubscription()
+        public void AWrongPasswordIsRefusedWithTheServersError()
         {
-            var login = NewLogin();
-            var token = Api.Register(login, "pw1", login + "@example.com").Data.Token;
-            Assert.Equal("The old password is wrong.", Api.ChangePassword(token, login, "bad", "pw2").Error.Message);
-            var token2 = Api.ChangePassword(token, login, "pw1", "pw2").Data.Token;
-            Assert.True(Api.Login(login, "pw2").IsValid());
-            Assert.True(Api.Recover(login + "@example.com").IsValid());
-            Assert.False(Api.Recover("no" + login + "@example.com").IsValid());
-            var unpaid = Api.Subscription(token2);
-            Assert.True(unpaid.Success);
-            Assert.Null(unpaid.Data);
-            _server.Post("test/subscription", "{\"login\":\"" + login + "\",\"days\":30,\"servers\":[{\"address\":\"127.0.0.2\",\"region\":\"US\",\"strategies\":\"Pptp, L2Tp\"}]}");
-            var paid = Api.Subscription(token2, default(DateTime));
-            Assert.False(paid.Data.IsExpired());
-            Assert.Equal("127.0.0.2", paid.Data.GetProfile().Servers.Single().Address);
-            Assert.Equal(new[] { "Pptp", "L2Tp" }, paid.Data.GetProfile().Servers.Single().GetStrategies());
-            _server.Post("test/message", "{\"login\":\"" + login + "\",\"title\":\"Hello\",\"text\":\"<b>Hi</b>\"}");
-            var messages = Api.Messages(token2, 0);
-            Assert.Equal("Hello", messages.Data.Messages.Single().Base64DecodedTitle);
-            Assert.NotEqual(string.Empty, messages.Data.ProfileHash);
-            Assert.Equal(0, Api.Messages(token2, messages.Data.Messages.Single().Id).Data.TotalNumberOfMessages);
-            Assert.True(Api.ReportTicket(token2, login, login + "@example.com", DateTime.UtcNow, "t", "q", null, new[] { new Statistics { Event = "e" } }).IsValid());
-            Assert.Equal("US", Api.GetVpnServersSettings(token2).Data.VpnServersList.Keys.Single());
-            Assert.Equal("US", Api.GetAllVpnServers(token2).Data.Servers["127.0.0.2"].country_code);
-            Assert.Equal("127.0.0.1", Api.IpData(token2).Data.UserIp);
-            Assert.Contains("account?code=", Api.LinkLogin(token2).Data.LinkLogin);
-            Assert.Equal("false", Api.CheckUpdate().Data.IsApdateAvailable);
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            Assert.False(Api.Login(_login, "wrong", ref _error));
+            Assert.Equal("Wrong login or password.", _error.Message);
+            Assert.Null(Settings.AccSessionId);
+        }
+
+        [Fact]
+        public void ChangePasswordNeedsTheOldOneAndGivesANewSession()
+        {
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            var session = Settings.AccSessionId;
+            Assert.False(Api.ChangePassword("wrong", "pw2", ref _error));
+            Assert.Equal("The old password is wrong.", _error.Message);
+
+            Assert.True(Api.ChangePassword("pw1", "pw2", ref _error));
+            Assert.NotEqual(session, Settings.AccSessionId);
+            Assert.True(Api.Login(_login, "pw2", ref _error));
+        }
+
+        [Fact]
+        public void RecoverPasswordKnowsOnlyRegisteredEmails()
+        {
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            Assert.True(Api.RecoverPassword(Email, ref _error));
+            Assert.False(Api.RecoverPassword("nobody" + Email, ref _error));
+            Assert.Contains("No account", _error.Message);
+        }
+
+        [Fact]
+        public void AnUnpaidAccountHasNoSubscription()
+        {
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            Assert.False(Api.Subscribe(ref _error));
+            Assert.True(Settings.IsNew);
+            Assert.Null(Settings.DefaultProfile);
+        }
+
+        [Fact]
+        public void ASubscriptionIsStoredEncryptedAndItsServersListed()
+        {
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            _server.Post("test/subscription", "{\"login\":\"" + _login + "\",\"days\":30,\"servers\":[" +
+                "{\"address\":\"127.0.0.2\",\"region\":\"US\",\"strategies\":\"Pptp, L2Tp\"}," +
+                "{\"address\":\"127.0.0.3\",\"region\":\"DE\",\"strategies\":\"L2Tp\"}]}");
+
+            Assert.True(Api.Subscribe(ref _error));
+            Assert.DoesNotContain("127.0.0.2", Settings.DefaultProfile);
+            Assert.Equal(_login + "-vpn", VsSerializer.FromJsonDecrypt<Subscription>(Settings.DefaultProfile).GetProfile().Login);
+            Assert.Equal(new[] { "127.0.0.2", "127.0.0.3" }, VsServicesLocator.GetService<IDataService>().GetSubscribeServers().Select(s => s.Address));
         }
     }
 }

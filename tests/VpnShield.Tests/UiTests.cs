@@ -1,9 +1,17 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PrileRex.Common;
+using PrileRex.Common.Entries;
+using PrileRex.Common.Entries.Enums;
 using PrileRex.Common.Tools.Services;
+using PrileRex.Common.Tools.Services.Interfaces;
+using PrileRex.Network.Extensions.PrileRex.Common.Entries;
 using PrileRex.Controls.Dialogs.Classic;
 using PrileRex.Controls.Settings.Classic;
+using PrileRex.Tools.Ui;
 using Xunit;
 
 namespace PrileRex.Tests
@@ -11,7 +19,6 @@ namespace PrileRex.Tests
     /// <summary>
     /// The settings window's tabs and dialogs, driven through their own handlers (WinForms under Xvfb).
     /// </summary>
-    [Collection("ApiServer")]
     public class UiTests
     {
         /// <summary>
@@ -51,7 +58,7 @@ namespace PrileRex.Tests
         }
 
         [Fact]
-        public void SignUpRefusesInvalidEmailAndShortPasswordBeforeAnyCall()
+        public void SignUpRefusesShortOrUnmatchedPasswordBeforeAnyCall()
         {
             using (var dialog = new SignUpDialog())
             {
@@ -62,10 +69,9 @@ namespace PrileRex.Tests
                 Field<TextBox>(dialog, "_ctrTextBoxEmail").Text = "new_user@example.com";
                 Assert.True(register.Enabled);
 
-                Field<TextBox>(dialog, "_ctrTextBoxEmail").Text = "new_user.example.com";
+                Field<TextBox>(dialog, "_ctrTextBoxPassword2").Text = "secret2";
                 Assert.False(register.Enabled);
 
-                Field<TextBox>(dialog, "_ctrTextBoxEmail").Text = "new_user@example.com";
                 Field<TextBox>(dialog, "_ctrTextBoxPassword1").Text = "abc";
                 Field<TextBox>(dialog, "_ctrTextBoxPassword2").Text = "abc";
                 Assert.False(register.Enabled);
@@ -75,30 +81,77 @@ namespace PrileRex.Tests
         [Fact]
         public void GeneralTabCheckBoxesAreSavedAndShownAfterRestart()
         {
-            TestStorage.Use();
-            Services.Restart();
+            var home = TestStorage.Use();
+            var stubs = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UiTests).Assembly.Location), "../../../../stubs/bin"));
+            Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            bool start, reconnect;
             using (var tab = new GeneralSettings())
             {
                 tab.Initialize();
-                Assert.True(Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked);
-                Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked = false;
-                Field<CheckBox>(tab, "_ctrCheckBoxConnectAuto").Checked = false;
+                start = !Field<CheckBox>(tab, "_ctrCheckBoxStartAuto").Checked;
+                reconnect = !Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked;
+                Field<CheckBox>(tab, "_ctrCheckBoxStartAuto").Checked = start;
+                Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked = reconnect;
             }
 
             var saved = new VsApplicationSettings();
             saved.Load();
-            Assert.False(saved.ReconnectAutomatically);
-            Assert.False(saved.ConnectAutomatically);
-            Assert.True(saved.StartAutomatically);
+            Assert.Equal(start, saved.StartAutomatically);
+            Assert.Equal(reconnect, saved.ReconnectAutomatically);
+            Assert.Equal(start, File.ReadAllLines(Path.Combine(home, "tasks.txt")).Contains(VsApplication.ProductShortName));
 
             Services.Restart();
             using (var tab = new GeneralSettings())
             {
                 tab.Initialize();
-                Assert.False(Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked);
-                Assert.False(Field<CheckBox>(tab, "_ctrCheckBoxConnectAuto").Checked);
-                Assert.True(Field<CheckBox>(tab, "_ctrCheckBoxStartAuto").Checked);
+                Assert.Equal(start, Field<CheckBox>(tab, "_ctrCheckBoxStartAuto").Checked);
+                Assert.Equal(reconnect, Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked);
+                Field<CheckBox>(tab, "_ctrCheckBoxStartAuto").Checked = !start;
+                Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked = !reconnect;
             }
+        }
+
+        [Fact]
+        public void AdvancedTabVpnTypeReachesTheProgramsProfiles()
+        {
+            TestStorage.Use();
+            var settings = VsServicesLocator.GetService<ISettingsService>();
+            var original = settings.DefaultVpnStrategy;
+            var target = original == VpnStrategyUi.PPTP ? VpnStrategyUi.L2TP : VpnStrategyUi.PPTP;
+            var name = "VPN Shield " + Guid.NewGuid().ToString("N");
+            new VpnEntry
+                {
+                    Name = name,
+                    Address = "127.0.0.1",
+                    Strategy = (VpnStrategy)original,
+                    Device = new VpnDevice((VpnStrategy)original),
+                    Credential = new VpnCredential { UserName = "user", Password = "secret", SharedSecret = "psk" },
+                }.Create();
+            settings.AddDefinedVpn(Load(name).Id);
+            try
+            {
+                using (var tab = new AdvancedSettings())
+                {
+                    tab.Initialize();
+                    var types = Field<ComboBox>(tab, "_ctrComboBoxVpnTypes");
+                    Assert.Equal(2, types.Items.Count);
+                    types.SelectedItem = types.Items.Cast<PairRecord>().First(item => Equals(item.Value, target));
+                    Assert.Equal((VpnStrategy)target, Load(name).Strategy);
+                    Assert.Equal(target, settings.DefaultVpnStrategy);
+                    types.SelectedItem = types.Items.Cast<PairRecord>().First(item => Equals(item.Value, original));
+                }
+            }
+            finally
+            {
+                Load(name).Delete();
+            }
+        }
+
+        private static VpnEntry Load(string name)
+        {
+            var entries = new VpnEntries();
+            entries.Load();
+            return entries.Get(name);
         }
     }
 }

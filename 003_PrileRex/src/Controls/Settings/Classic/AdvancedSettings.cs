@@ -118,7 +118,7 @@ namespace PrileRex.Controls.Settings.Classic
         /// </summary>
         private void InitStrategies()
         {
-            var types = Enum.GetValues(typeof (VpnStrategyUi)).Cast<VpnStrategyUi>()
+            var types = Enum.GetValues(typeof (VpnStrategyUi)).Cast<VpnStrategyUi>().Distinct()
                          .Select(item => new PairRecord(item, item.ToString()))
                          .OrderBy(item => item.Display, StringComparer.InvariantCultureIgnoreCase)
                          .ToArray();

@@ -70,6 +70,7 @@ namespace PrileRex.Controls.Common
             ParentForm = form;
 
             InitializeComponent();
+            CreateHandle(); // the UI thread's own, so that InvokeRequired sends the timers' and services' updates to it
             Localize();
 
             if (Data == null)
@@ -292,10 +293,6 @@ namespace PrileRex.Controls.Common
         {
             try
             {
-                using (notifyIcon.Icon)
-                {
-                }
-
                 notifyIcon.Text = FormatNotifyText(GetNotifyText(), "hint");
 
                 if (toolTipText.IsNotValid() || (!repeat && Equals(notifyIcon.Tag, toolTipText)) ||
@@ -497,17 +494,11 @@ namespace PrileRex.Controls.Common
             {
                 if (!_someEntrConnectingOrDisconnecting)
                 {
-                    _iconProcessingUpdaterState = 0;
-
-                    if (Data.Entries.HasConnected())
+                    // blinking over: back to the icon of the state
+                    if (_iconProcessingUpdaterState != 0)
                     {
-                        var icoConnected = GetNotifyIcon("IcoAppConnected");
-                        _ctrNotifyIcon.Icon = icoConnected.Clone() as Icon;
-                    }
-                    else
-                    {
-                        var icoReady = GetNotifyIcon("IcoAppReadySecure");
-                        _ctrNotifyIcon.Icon = icoReady.Clone() as Icon;
+                        _iconProcessingUpdaterState = 0;
+                        UpdateIconSafe(NotificationType.VpnSelect);
                     }
 
                     return;

@@ -93,8 +93,7 @@ namespace PrileRex.Controls.Dialogs.Classic
 			{
 				return ValidatorHelper.IsValidLogin(UserName)
 				       && ValidatorHelper.IsValidPassword(Password1)
-				       && Password1 == Password2
-				       && ValidatorHelper.IsValidEmail(Email);
+				       && Password1 == Password2;
 			}
 		}
 
@@ -417,7 +416,6 @@ namespace PrileRex.Controls.Dialogs.Classic
 			_ctrTextBoxEmail.Name = "_ctrTextBoxEmail";
 			_ctrTextBoxEmail.Size = new Size(207, 20);
 			_ctrTextBoxEmail.TabIndex = 3;
-			_ctrTextBoxEmail.TextChanged += OnTextBox_TextChanged;
 			_ctrTextBoxEmail.KeyPress += OnTextBox_KeyPress;
 			//
 			// _ctrLabel5

@@ -1,4 +1,3 @@
-using PrileRex.Common.Language;
 using PrileRex.Tools.Ui;
 
 namespace PrileRex.Controls.Settings.Classic

@@ -1,2 +1,0 @@
-// GeneralSettings.Designer.cs imports this namespace; nothing in it is used.
-namespace PrileRex.Common.Language { }
