@@ -229,6 +229,8 @@ namespace PrileRex.Tools.Services
             Settings.AddDefinedOrphanedVpns();
             Settings.Save();
 
+            DataManager.CreateDefaultEntryIfNeeded();
+
             FireSubscribeLoaded(resp.Data);
 
             return true;

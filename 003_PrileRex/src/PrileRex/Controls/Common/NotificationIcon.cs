@@ -120,6 +120,7 @@ namespace PrileRex.Controls.Common
                 _ctrNotifyIcon.Icon = null;
                 using (_ctrNotifyIcon.ContextMenuStrip) { }
                 _ctrNotifyIcon.ContextMenuStrip = null;
+                _ctrNotifyIcon.Dispose(); // Mono's NotifyIcon is not in components: else its finalizer reaches the closed display
                 if (components != null)
                 {
                     components.Dispose();
@@ -510,7 +511,7 @@ namespace PrileRex.Controls.Common
             };
 
             if (InvokeRequired)
-                Invoke(action);
+                BeginInvoke(action); // a timer: never holds a pool thread while the UI thread waits
             else
                 action();
 

@@ -266,6 +266,7 @@ namespace PrileRex.Controls.Common
 
 			CreateWlanItems(items);
 			CreateSubscribeItems(items);
+			CreateSubscribeMessageItems(items);
 
 			_connectedDefinedMenuItems.Clear();
 			CreateDefinedEntriesItemsSelected(items);
@@ -581,7 +582,7 @@ namespace PrileRex.Controls.Common
 							tsMenuItem.Checked = true;
 						}
 					}
-					else if (string.Equals(server.RegionName, optimalServer.RegionName, StringComparison.InvariantCultureIgnoreCase))
+					else if (optimalServer != null && string.Equals(server.RegionName, optimalServer.RegionName, StringComparison.InvariantCultureIgnoreCase))
 					{
 						tsMenuItem.Checked = true;
 					}
@@ -858,7 +859,7 @@ namespace PrileRex.Controls.Common
 
 			if (InvokeRequired)
 			{
-				Invoke(action);
+				BeginInvoke(action); // a timer: never holds a pool thread while the UI thread waits
 			}
 			else
 			{

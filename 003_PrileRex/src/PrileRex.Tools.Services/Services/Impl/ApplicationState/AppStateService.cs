@@ -280,14 +280,14 @@ namespace PrileRex.Tools.Services
             if (Data.IsNetworkAvailable)
             {
                 if (Settings.ReconnectAutomatically &&
-                     args.State == Common.Entries.Enums.VpnState.Connected)
+                     args.State == Common.Entries.Enums.VpnState.Disconnected)
                 {
                     ReconnectAutomatically(args.Entry.Id);
                 }
             }
             else
             {
-                if (args.State == Common.Entries.Enums.VpnState.Connected)
+                if (args.State == Common.Entries.Enums.VpnState.Disconnected)
                 {
                     Analytics.PingAllHosts();
 

@@ -116,7 +116,7 @@ namespace PrileRex.Controls
 
         void On_Load(object sender, EventArgs e)
         {
-            if (DesignMode) return;
+            if (DesignMode || _ctrNotifyIcon != null) return;
             
             _ctrNotifyIcon = new NotificationIcon(this) { Name = "_ctrNotifyIcon" };
 
