@@ -11,4 +11,6 @@ mkdir -p "$VPNSHIELD_WIN32_HOME"
 mono stubs/api-server/bin/Debug/VpnShieldApiStandIn.exe 18787 &
 api=$!
 trap 'kill $api' EXIT
-xvfb-run -a ${XVFB_ARGS:+-s "$XVFB_ARGS"} mono 003_PrileRex/bin/Debug/VpnShield.exe
+# A system tray host shows the tray icon under Xvfb when one is installed (e.g. tint2).
+xvfb-run -a ${XVFB_ARGS:+-s "$XVFB_ARGS"} bash -c \
+  'if command -v tint2 >/dev/null; then tint2 >/dev/null 2>&1 & sleep 5; fi; exec mono 003_PrileRex/bin/Debug/VpnShield.exe'
