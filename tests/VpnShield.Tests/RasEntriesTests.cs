@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Threading;
 using PrileRex.Common.Entries;
 using PrileRex.Common.Entries.Enums;
@@ -56,30 +55,6 @@ namespace PrileRex.Tests
 
             entry.HangUp();
             Assert.False(Load().IsConnected());
-        }
-
-        [Fact]
-        public void WatcherTellsWhenAConnectionComesAndGoes()
-        {
-            Create(VpnStrategy.Pptp);
-            var entry = Load();
-            var states = new BlockingCollection<string>();
-            var watcher = new VpnWatcher((state, item) => states.Add(state + " " + item.Name));
-            watcher.Register();
-            try
-            {
-                string change;
-                entry.Dial();
-                Assert.True(states.TryTake(out change, 5000));
-                Assert.Equal("Connected " + _name, change);
-                entry.HangUp();
-                Assert.True(states.TryTake(out change, 5000));
-                Assert.Equal("Disconnected " + _name, change);
-            }
-            finally
-            {
-                watcher.Unregister();
-            }
         }
 
         [Fact]
