@@ -88,6 +88,19 @@ namespace PrileRex.Tests
         }
 
         [Fact]
+        public void ASupportTicketNeedsASession()
+        {
+            string logoutError = null;
+            Assert.True(Api.Register(_login, "pw1", Email, ref _error));
+            Assert.True(Api.ReportTicket(_login, Email, DateTime.UtcNow, "Connection", "It does not connect.", null, true, ref _error));
+            Assert.Null(_error);
+
+            Assert.True(Api.Logout(ref logoutError));
+            Assert.False(Api.ReportTicket(_login, Email, DateTime.UtcNow, "Connection", "It does not connect.", null, true, ref _error));
+            Assert.Contains("sign in again", _error.Message);
+        }
+
+        [Fact]
         public void AnUnpaidAccountHasNoSubscription()
         {
             Assert.True(Api.Register(_login, "pw1", Email, ref _error));

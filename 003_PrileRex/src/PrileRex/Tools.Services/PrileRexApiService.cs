@@ -251,7 +251,7 @@ namespace PrileRex.Tools.Services
             
             if (resp.IsNotValid())
             {
-                VsLogger.Error("ReportTicket Error:\r\n\tUser: {0}\r\n\tError: {1}", Settings.AccLogin, resp.Error);
+                VsLogger.Error("ReportTicket Error:\r\n\tUser: {0}\r\n\tError: {1}", Settings.AccLogin, (error = resp.Error));
                 return false;
             }
 
