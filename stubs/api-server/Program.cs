@@ -3,7 +3,8 @@
 // answered with {"success", "data", "error": {"code", "message"}} (an HTTP error status when refused). Accounts, sessions,
 // recovery mails, support tickets and server messages are kept in memory and checked for real. Every account is unpaid
 // (no subscription: data null) unless a test's own call sets one. Calls only tests make:
-//   POST /test/subscription {login, days, servers: [{address (127.0.0.x), region, strategies}]}
+//   POST /test/subscription {login, days, servers: [{address (127.0.0.x), region, strategies}],
+//                            message (optional, sent with the subscription): {type (0 info, 1 warning, 2 error), title, text, link}}
 //   POST /test/message {login, title, text, link}      POST /test/release {version, url}
 // Usage: mono VpnShieldApiStandIn.exe <port>
 using System;
@@ -25,6 +26,7 @@ namespace ApiStandIn
         {
             public string Login, Password, Email, Product, VpnLogin, VpnPassword, SharedSecret;
             public DateTime Expires = DateTime.MinValue;
+            public Dictionary<string, object> Message;
             public List<Dictionary<string, object>> Servers = new List<Dictionary<string, object>>();
             public readonly List<Dictionary<string, object>> Messages = new List<Dictionary<string, object>>();
         }
@@ -196,6 +198,12 @@ namespace ApiStandIn
                     account.Expires = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerSecond, DateTimeKind.Utc).AddDays(Convert.ToDouble(r["days"], CultureInfo.InvariantCulture));
                     account.Product = "vpnshield." + Str(r, "days") + "days";
                     account.Servers = servers;
+                    var message = r.ContainsKey("message") ? (Dictionary<string, object>)r["message"] : null;
+                    account.Message = message == null ? null : new Dictionary<string, object>
+                    {
+                        { "type", Convert.ToInt32(message.ContainsKey("type") ? message["type"] : 0, CultureInfo.InvariantCulture) },
+                        { "title", Str(message, "title") }, { "text", Str(message, "text") }, { "link", Str(message, "link") }
+                    };
                     account.VpnLogin = account.Login + "-vpn";
                     account.VpnPassword = Guid.NewGuid().ToString("N").Substring(0, 12);
                     account.SharedSecret = Guid.NewGuid().ToString("N").Substring(0, 16);
@@ -228,7 +236,7 @@ namespace ApiStandIn
             {
                 { "login", account.VpnLogin }, { "password", account.VpnPassword }, { "shared_secret", account.SharedSecret }, { "servers", account.Servers }
             };
-            return new Dictionary<string, object>
+            var subscription = new Dictionary<string, object>
             {
                 {
                     "result", new Dictionary<string, object>
@@ -238,6 +246,9 @@ namespace ApiStandIn
                     }
                 }
             };
+            if (account.Message != null)
+                subscription["message"] = account.Message;
+            return subscription;
         }
 
         private static string ProfileHash(Account account)

@@ -9,12 +9,10 @@ using System.Windows.Forms;
 using PrileRex.Common.Entries;
 using PrileRex.Common.Entries.Enums;
 using PrileRex.Common.Models.ApiServer;
-using PrileRex.Common.Models.ApiServer.Results;
 using PrileRex.Common.Models.EventsArgs;
 using PrileRex.Common.Tools.ProcessingEntries;
 using PrileRex.Common.Tools.Services;
 using PrileRex.Common.Tools.Services.Interfaces;
-using PrileRex.Common.Utility;
 using PrileRex.Controls.Common;
 using PrileRex.Controls.Interface;
 using PrileRex.Network.Extensions.PrileRex.Common.Entries;
@@ -177,10 +175,7 @@ namespace PrileRex.Tests
         [Fact]
         public void TheMenuListsTheSubscriptionsServersAndItsMessage()
         {
-            Subscribe("NO", "IS");
-            var subscription = Data.GetSubscribe();
-            subscription.Message = new MessageData { Title = "Renew soon", Text = "Your plan ends in 3 days.", Link = "http://127.0.0.1/renew" };
-            Settings.DefaultProfile = subscription.ToJsonEncrypt();
+            SubscribeWithMessage("{\"type\":1,\"title\":\"Renew soon\",\"text\":\"Your plan ends in 3 days.\",\"link\":\"http://127.0.0.1/renew\"}", "NO", "IS");
 
             using (var menu = new NotificationIconContextMenu(new NoForm()))
             {
@@ -194,17 +189,24 @@ namespace PrileRex.Tests
             }
         }
 
-        /// <summary>
-        /// Sets a subscription with one server per region (127.0.0.x) on the API stand-in and loads it as the
-        /// program does; then ends the session, so that no background check of the services replaces it.
-        /// </summary>
         private void Subscribe(params string[] regions)
+        {
+            SubscribeWithMessage(null, regions);
+        }
+
+        /// <summary>
+        /// Sets a subscription with one server per region (127.0.0.x), and its message (JSON) when one is given, on the
+        /// API stand-in and loads it as the program does; then ends the session, so that no background check of the
+        /// services replaces it.
+        /// </summary>
+        private void SubscribeWithMessage(string message, params string[] regions)
         {
             Error error = null;
             var api = VsServicesLocator.GetService<IPrileRexApiService>();
             Assert.True(api.Register(_login, "pw1", _login + "@example.com", ref error));
             var servers = regions.Select((region, i) => "{\"address\":\"127.0.0." + (20 + i) + "\",\"region\":\"" + region + "\",\"strategies\":\"L2Tp\"}");
-            _server.Post("test/subscription", "{\"login\":\"" + _login + "\",\"days\":30,\"servers\":[" + string.Join(",", servers) + "]}");
+            _server.Post("test/subscription", "{\"login\":\"" + _login + "\",\"days\":30,\"servers\":[" + string.Join(",", servers) + "]" +
+                (message == null ? string.Empty : ",\"message\":" + message) + "}");
             Assert.True(api.Subscribe(ref error));
             Settings.AccSessionId = null;
             Settings.Save();
