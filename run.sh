@@ -11,6 +11,11 @@ mkdir -p "$VPNSHIELD_WIN32_HOME"
 mono stubs/api-server/bin/Debug/VpnShieldApiStandIn.exe 18787 &
 api=$!
 trap 'kill $api' EXIT
-# A system tray host shows the tray icon under Xvfb when one is installed (e.g. tint2).
+# A system tray host shows the tray icon under Xvfb when one is installed (e.g. tint2). A tray icon shown before the
+# tray is ready never appears in it, so the program starts once tint2 prints "systray started" (at most 45 s later).
 xvfb-run -a ${XVFB_ARGS:+-s "$XVFB_ARGS"} bash -c \
-  'if command -v tint2 >/dev/null; then tint2 >/dev/null 2>&1 & sleep 5; fi; exec mono 003_PrileRex/bin/Debug/VpnShield.exe'
+  'if command -v tint2 >/dev/null; then
+     log="$VPNSHIELD_WIN32_HOME/tint2.log"; tint2 >"$log" 2>&1 &
+     for i in $(seq 45); do grep -q "systray started" "$log" && break; sleep 1; done
+   fi
+   exec mono 003_PrileRex/bin/Debug/VpnShield.exe'
