@@ -198,12 +198,7 @@ namespace ApiStandIn
                     account.Expires = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerSecond, DateTimeKind.Utc).AddDays(Convert.ToDouble(r["days"], CultureInfo.InvariantCulture));
                     account.Product = "vpnshield." + Str(r, "days") + "days";
                     account.Servers = servers;
-                    var message = r.ContainsKey("message") ? (Dictionary<string, object>)r["message"] : null;
-                    account.Message = message == null ? null : new Dictionary<string, object>
-                    {
-                        { "type", Convert.ToInt32(message.ContainsKey("type") ? message["type"] : 0, CultureInfo.InvariantCulture) },
-                        { "title", Str(message, "title") }, { "text", Str(message, "text") }, { "link", Str(message, "link") }
-                    };
+                    account.Message = r.ContainsKey("message") ? (Dictionary<string, object>)r["message"] : null;
                     account.VpnLogin = account.Login + "-vpn";
                     account.VpnPassword = Guid.NewGuid().ToString("N").Substring(0, 12);
                     account.SharedSecret = Guid.NewGuid().ToString("N").Substring(0, 16);
