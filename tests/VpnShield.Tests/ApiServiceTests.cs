@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using PrileRex.Common.Models.ApiServer;
 using PrileRex.Common.Models.ApiServer.Enums;
@@ -6,6 +7,7 @@ using PrileRex.Common.Models.ApiServer.Results;
 using PrileRex.Common.Tools.Services;
 using PrileRex.Common.Tools.Services.Interfaces;
 using PrileRex.Common.Utility;
+using PrileRex.ServicesCommunicator;
 using Xunit;
 
 namespace PrileRex.Tests
@@ -63,6 +65,34 @@ namespace PrileRex.Tests
             Assert.False(Api.Login(_login, "wrong", ref _error));
             Assert.Equal("Wrong login or password.", _error.Message);
             Assert.Null(Settings.AccSessionId);
+        }
+
+        /// <summary>
+        /// The API client in an application domain of its own, whose configuration gives its server address.
+        /// </summary>
+        public sealed class OtherConfiguration : MarshalByRefObject
+        {
+            public string Login()
+            {
+                return VsServicesLocator.GetService<IVpnApiServer>().Login("nobody", "pw1").Error.Message;
+            }
+        }
+
+        [Fact]
+        public void AnAddressThatIsNoUriFailsTheCall()
+        {
+            var config = Path.Combine(TestStorage.Use(), "no-uri.config");
+            File.WriteAllText(config, "<configuration><appSettings><add key=\"ApiServerAddress\" value=\"127.0.0.1:18797/\" /></appSettings></configuration>");
+            var domain = AppDomain.CreateDomain("no uri", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var client = (OtherConfiguration)domain.CreateInstanceAndUnwrap(typeof(OtherConfiguration).Assembly.FullName, typeof(OtherConfiguration).FullName);
+                Assert.Contains("URI", client.Login());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
         }
 
         [Fact]

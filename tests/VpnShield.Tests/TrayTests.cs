@@ -109,9 +109,14 @@ namespace PrileRex.Tests
                 var connect = Task.Run(() => DataManager.TryConnectEntry(entry.Id, false, 1500, 0));
 
                 Assert.True(SpinWait.SpinUntil(() => DataManager.ProcessingEntries.Contains(entry.Id, ProcessingEntryType.Connecting), 1000));
+
+                // a disconnect asked meanwhile waits for the connect, while the tray still reads the entries
+                var disconnect = Task.Run(() => DataManager.TryDisconnectEntry(entry.Id, 0));
+                Assert.True(SpinWait.SpinUntil(() => DataManager.ProcessingEntries.Contains(entry.Id, ProcessingEntryType.Disconnecting), 1000));
+                Assert.False(connect.IsCompleted);
                 Assert.True(connect.Result);
                 Assert.False(DataManager.ProcessingEntries.Contains(entry.Id, ProcessingEntryType.Connecting));
-                Assert.True(DataManager.TryDisconnectEntry(entry.Id, 0));
+                Assert.True(disconnect.Result);
             }
             finally
             {

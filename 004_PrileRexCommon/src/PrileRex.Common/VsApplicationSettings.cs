@@ -213,14 +213,14 @@ namespace PrileRex.Common
                     Directory.CreateDirectory(_storageDir);
                 }
 
+                // Serialize object
+                var xml = VsSerializer.ToXml(this);
+
                 // Delete if exists.
                 if (File.Exists(_settingsFile))
                 {
                     File.Delete(_settingsFile);
                 }
-
-                // Serialize object
-                var xml = VsSerializer.ToXml(this);
 
                 // Write binary file.
                 using (var fileStream = File.Open(_settingsFile, FileMode.Create))

@@ -132,6 +132,11 @@ namespace PrileRex.ServicesCommunicator
                 var answer = ex.Response == null ? null : ReadError<T>(ex.Response);
                 return answer != null && answer.Error != null ? answer : Failed<T>(ex.Message);
             }
+            catch (Exception ex) when (ex is SerializationException || ex is UriFormatException)
+            {
+                VsLogger.Warning("VpnApiServer.{0} failed: {1}", call, ex.Message);
+                return Failed<T>(ex.Message);
+            }
         }
 
         private static Response<T> Read<T>(WebResponse response)

@@ -7,8 +7,8 @@ namespace PrileRex.Common.Entries.Enums
     /// </summary>
     public enum VpnStrategyUi
     {
-        PPTP = VpnStrategy.Pptp,
-        L2TP = VpnStrategy.L2Tp,
+        PPTP = (int)VpnStrategy.Pptp,
+        L2TP = (int)VpnStrategy.L2Tp,
         [XmlIgnore]
         L2Tp = L2TP
     }

@@ -15,7 +15,6 @@ namespace PrileRex.Common.Tools.ProcessingEntries
 
         // ReSharper disable once InconsistentNaming
         private readonly List<ProcessingEntry> _entries;
-        private static readonly object Locker2 = new object();
         #endregion
 
         #region Constructor
@@ -101,6 +100,7 @@ namespace PrileRex.Common.Tools.ProcessingEntries
 
         public void Lock(Guid id, ProcessingEntryType type)
         {
+            ProcessingEntry entry;
             lock (Locker)
             {
                 if (!_entries.Contains(item => item.Id == id))
@@ -108,18 +108,19 @@ namespace PrileRex.Common.Tools.ProcessingEntries
                     _entries.Add(new ProcessingEntry(id));
                 }
 
-                var entry = _entries.First(item => item.Id == id);
+                entry = _entries.First(item => item.Id == id);
 
                 entry.UpdateState(true, type);
-
-                var lockTaken = false;
-                Monitor.Enter(entry.SyncRootObject, ref lockTaken);
             }
+
+            // Waits for the entry's current holder outside the list's lock, so that it can still read and unlock.
+            var lockTaken = false;
+            Monitor.Enter(entry.SyncRootObject, ref lockTaken);
         }
 
         public void Unlock(Guid id)
         {
-            lock (Locker2)
+            lock (Locker)
             {
                 var entry = _entries.First(item => item.Id == id);
 

@@ -87,9 +87,12 @@ namespace PrileRex.Common.Tools.Services
                     }
                 }
 
-                if (initialized || _processedAssemblies.Contains(type.Assembly.FullName))
+                lock (_processedAssemblies)
                 {
-                    return default(T);
+                    if (initialized || _processedAssemblies.Contains(type.Assembly.FullName))
+                    {
+                        return default(T);
+                    }
                 }
 
                 Initialize();
