@@ -136,6 +136,7 @@ namespace PrileRex
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(MainFormFactory.GetMainForm(args) as Form);
+                GC.KeepAlive(mutex);
             }
         }
 

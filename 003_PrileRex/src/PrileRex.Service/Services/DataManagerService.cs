@@ -74,15 +74,19 @@ namespace PrileRex.Tools.Services
         
         private void FireBeginWorkAction(WorkActionType actionType, Guid entryId)
         {
-            if (OnBeginWorkAction == null) return;
-            try
+            var handler = OnBeginWorkAction;
+            if (handler == null) return;
+            ThreadPool.QueueUserWorkItem(state =>
             {
-                ThreadPool.QueueUserWorkItem(state => OnBeginWorkAction(this, new WorkActionEventArgs(actionType, entryId)));
-            }
-            catch (Exception ex)
-            {
-                VsLogger.Warning("DataManagerService.FireBeginWorkAction: {0}", ex);
-            }
+                try
+                {
+                    handler(this, new WorkActionEventArgs(actionType, entryId));
+                }
+                catch (Exception ex)
+                {
+                    VsLogger.Warning("DataManagerService.FireBeginWorkAction: {0}", ex);
+                }
+            });
         }
 
         #endregion OnBeginWorkAction
@@ -93,15 +97,19 @@ namespace PrileRex.Tools.Services
 
         private void FireEndWorkAction(WorkActionType actionType, Guid entryId)
         {
-            if (OnEndWorkAction == null) return;
-            try
+            var handler = OnEndWorkAction;
+            if (handler == null) return;
+            ThreadPool.QueueUserWorkItem(state =>
             {
-                ThreadPool.QueueUserWorkItem(state => OnEndWorkAction(this, new WorkActionEventArgs(actionType, entryId)));
-            }
-            catch (Exception ex)
-            {
-                VsLogger.Warning("DataManagerService.FireEndWorkAction: {0}", ex);
-            }
+                try
+                {
+                    handler(this, new WorkActionEventArgs(actionType, entryId));
+                }
+                catch (Exception ex)
+                {
+                    VsLogger.Warning("DataManagerService.FireEndWorkAction: {0}", ex);
+                }
+            });
         }
 
         #endregion OnEndWorkAction

@@ -63,12 +63,13 @@ namespace PrileRex.Tools.Services
 
         private void FirePropertyChanged(string property)
         {
-            if(_OnPropertyChanged == null)
+            var handler = _OnPropertyChanged;
+            if(handler == null)
                 return;
 
             try
             {
-                ThreadPool.QueueUserWorkItem(state => _OnPropertyChanged(this, new PropertyChangedEventArgs(property)));
+                ThreadPool.QueueUserWorkItem(state => handler(this, new PropertyChangedEventArgs(property)));
             }
             catch(Exception ex)
             {

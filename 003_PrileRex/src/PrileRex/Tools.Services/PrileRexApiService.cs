@@ -29,11 +29,12 @@ namespace PrileRex.Tools.Services
         
         private void FireUserLogIn(string data)
         {
-            if (OnUserLogIn != null)
+            var handler = OnUserLogIn;
+            if (handler != null)
             {
                 try
                 {
-                    ThreadPool.QueueUserWorkItem(args => OnUserLogIn(this, new GenericEventArgs<string>(data)));
+                    ThreadPool.QueueUserWorkItem(args => handler(this, new GenericEventArgs<string>(data)));
                 }
                 catch (Exception e)
                 {
@@ -47,11 +48,12 @@ namespace PrileRex.Tools.Services
 
         private void FireUserLogOut()
         {
-            if (OnUserLogOut != null)
+            var handler = OnUserLogOut;
+            if (handler != null)
             {
                 try
                 {
-                    ThreadPool.QueueUserWorkItem(args => OnUserLogOut(this, new GenericEventArgs<string>()));
+                    ThreadPool.QueueUserWorkItem(args => handler(this, new GenericEventArgs<string>()));
                 }
                 catch (Exception e)
                 {
@@ -65,11 +67,12 @@ namespace PrileRex.Tools.Services
 
         private void FireSubscribeLoaded(Subscription data)
         {
-            if (OnSubscribeLoaded != null)
+            var handler = OnSubscribeLoaded;
+            if (handler != null)
             {
                 try
                 {
-                    ThreadPool.QueueUserWorkItem(args => OnSubscribeLoaded(this, new GenericEventArgs<Subscription>(data)));
+                    ThreadPool.QueueUserWorkItem(args => handler(this, new GenericEventArgs<Subscription>(data)));
                 }
                 catch (Exception e)
                 {
@@ -157,7 +160,7 @@ namespace PrileRex.Tools.Services
             var resp = VsServicesLocator.GetService<IVpnApiServer>().Logout(sessionId);
             if (resp.IsNotValid())
             {
-                VsLogger.Error("Logout Error:\r\n\tUser: {0}\r\n\tError: {1}", Settings.AccSessionId, (error = resp.Error.Message));
+                VsLogger.Error("Logout Error:\r\n\tUser: {0}\r\n\tError: {1}", Settings.AccLogin, (error = resp.Error.Message));
                 return false;
             }
 

@@ -75,15 +75,19 @@ namespace PrileRex.Tools.Services
 
         private void FireServerNotification(MessageData notification)
         {
-            if (OnServerNotification == null) return;
-            try
+            var handler = OnServerNotification;
+            if (handler == null) return;
+            System.Threading.ThreadPool.QueueUserWorkItem(state =>
             {
-                System.Threading.ThreadPool.QueueUserWorkItem(state => OnServerNotification(this, new GenericEventArgs<MessageData>(notification)));
-            }
-            catch (Exception ex)
-            {
-                VsLogger.Warning("ServerNotificationService.FireServerNotificationIssue: {0}", ex);
-            }
+                try
+                {
+                    handler(this, new GenericEventArgs<MessageData>(notification));
+                }
+                catch (Exception ex)
+                {
+                    VsLogger.Warning("ServerNotificationService.FireServerNotificationIssue: {0}", ex);
+                }
+            });
         }
 
         #endregion
@@ -94,10 +98,11 @@ namespace PrileRex.Tools.Services
 
         private void FireResetProfile()
         {
-            if (OnResetProfile == null) return;
+            var handler = OnResetProfile;
+            if (handler == null) return;
             try
             {
-                System.Threading.ThreadPool.QueueUserWorkItem(state => OnResetProfile(this, null));
+                System.Threading.ThreadPool.QueueUserWorkItem(state => handler(this, null));
             }
             catch (Exception ex)
             {
@@ -145,20 +150,19 @@ namespace PrileRex.Tools.Services
                 FireServerNotification(message);
             }
 
-            if (!response.Data.ProfileHash.Equals(hashBeforeCall))
+            if (!response.Data.ProfileHash.Equals(hashBeforeCall) && ResetSubcsriptionData())
             {
                 PrileRex.Properties.Settings.Default.ProfileHash = response.Data.ProfileHash;
                 PrileRex.Properties.Settings.Default.Save();
 
-                ResetSubcsriptionData();
                 FireResetProfile();
             }
         }
 
-        private void ResetSubcsriptionData()
+        private bool ResetSubcsriptionData()
         {
             if (IsMachineSuspend || !Settings.HasSession || !Data.IsNetworkAvailable)
-                return;
+                return false;
 
             Settings.DefaultProfile = null;
             Settings.DefaultProfileHash = null;
@@ -172,7 +176,7 @@ namespace PrileRex.Tools.Services
 	                User: {0}
 	                Error: {1}";
                 VsLogger.Error(message, Settings.AccLogin, response.Error);
-                return;
+                return false;
             }
 
             if(response.Data == null)
@@ -182,7 +186,7 @@ namespace PrileRex.Tools.Services
             }
 
             if (response.Data.IsNotValid() || response.Data.IsExpired())
-                return;
+                return true;
 
             Settings.DefaultProfile = response.Data.ToJsonEncrypt();
             Settings.DefaultProfileHash = response.Data.GetHash();
@@ -190,6 +194,7 @@ namespace PrileRex.Tools.Services
             Settings.Save();
 
             DataManager.CreateDefaultEntryIfNeeded();
+            return true;
         }
     }
 }

@@ -49,7 +49,8 @@ namespace PrileRex.Tools.Services
     {
       get
       {
-        if (_interfaces == null)
+        var interfaces = _interfaces;
+        if (interfaces == null)
         {
           lock (_lockerInterfaces)
           {
@@ -58,9 +59,10 @@ namespace PrileRex.Tools.Services
               _interfaces = new WlanInterfaces();
               _interfaces.Load();
             }
+            interfaces = _interfaces;
           }
         }
-        var interfaceInfo = _interfaces.FindOptimalInterface();
+        var interfaceInfo = interfaces.FindOptimalInterface();
         return interfaceInfo.IsValid() ? interfaceInfo.FindOptimalNetwork() : null;
       }
     }
@@ -141,7 +143,8 @@ namespace PrileRex.Tools.Services
     {
       get
       {
-        if (_entries == null)
+        var entries = _entries;
+        if (entries == null)
         {
           lock (_lockerEntries)
           {
@@ -150,9 +153,10 @@ namespace PrileRex.Tools.Services
               _entries = new VpnEntries();
               _entries.Load();
             }
+            entries = _entries;
           }
         }
-        return _entries;
+        return entries;
       }
     }
 
@@ -250,7 +254,7 @@ namespace PrileRex.Tools.Services
                 profile.Servers.FirstOrDefault(
                     item => string.Equals(item.RegionName, "us", StringComparison.InvariantCultureIgnoreCase));
           }
-          var slowestRegionList = "hk,nz,pg,id,my,ph,vn,th,mm,in,kp,kr,jp,ch,tw,mn,pk,tj,kg";
+          var slowestRegionList = "hk,nz,pg,id,my,ph,vn,th,mm,in,kp,kr,jp,cn,tw,mn,pk,tj,kg";
           if (slowestRegionList.Split(',').Contains(RegionInfo.CurrentRegion.TwoLetterISORegionName, StringComparer.InvariantCultureIgnoreCase))
           {
             return

@@ -100,21 +100,25 @@ namespace PrileRex.Controls.Common
         {
             if (disposing)
             {
-                VsServicesLocator.GetService<IVpnWatcherService>().OnStateChanged -= OnVpnState_Changed;
-                VsServicesLocator.GetService<IWlanWatcherService>().OnLanStateChanged -= OnLanState_Changed;
-                VsServicesLocator.GetService<IWlanWatcherService>().OnWlanStateChanged -= OnWlanState_Changed;
-                DataManager.OnBeginWorkAction -= OnBeginWorkAction;
-                DataManager.OnEndWorkAction -= OnEndWorkAction;
-                TorvarelApi.OnUserLogOut -= OnUserLogOut;
-                TorvarelApi.OnSubscribeLoaded -= OnSubscribe_Changed;
-                State.OnAppCriticalIssue -= OnAppCriticalIssue;
-                State.OnSubscribeExpired -= OnSubscribe_Changed;
-                Settings.OnPropertyChanged -= OnSettings_PropertyChanged;
-                ServerNotification.OnServerNotification -= ServerNotification_OnServerNotification;
+                // subscribed and started by the constructor only when the data service was found
+                if (_iconProcessingTimer != null)
+                {
+                    VsServicesLocator.GetService<IVpnWatcherService>().OnStateChanged -= OnVpnState_Changed;
+                    VsServicesLocator.GetService<IWlanWatcherService>().OnLanStateChanged -= OnLanState_Changed;
+                    VsServicesLocator.GetService<IWlanWatcherService>().OnWlanStateChanged -= OnWlanState_Changed;
+                    DataManager.OnBeginWorkAction -= OnBeginWorkAction;
+                    DataManager.OnEndWorkAction -= OnEndWorkAction;
+                    TorvarelApi.OnUserLogOut -= OnUserLogOut;
+                    TorvarelApi.OnSubscribeLoaded -= OnSubscribe_Changed;
+                    State.OnAppCriticalIssue -= OnAppCriticalIssue;
+                    State.OnSubscribeExpired -= OnSubscribe_Changed;
+                    Settings.OnPropertyChanged -= OnSettings_PropertyChanged;
+                    ServerNotification.OnServerNotification -= ServerNotification_OnServerNotification;
 
-                _iconProcessingTimer.Stop();
-                using (_iconProcessingTimer) {}
-                _iconProcessingTimer = null;
+                    _iconProcessingTimer.Stop();
+                    using (_iconProcessingTimer) {}
+                    _iconProcessingTimer = null;
+                }
 
                 using (_ctrNotifyIcon.Icon) {}
                 _ctrNotifyIcon.Icon = null;
@@ -481,7 +485,7 @@ namespace PrileRex.Controls.Common
         private void OnNotifyIcon_BalloonTipClicked(object sender, EventArgs e)
         {
             var tooltip = (_ctrNotifyIcon.Tag ?? string.Empty).ToString();
-            if (tooltip.IsValid() && tooltip.Length > 250)
+            if (tooltip.IsValid() && tooltip.Length >= 224)
                 MessageBox.Show(ParentForm as IWin32Window, tooltip, _ctrNotifyIcon.BalloonTipTitle,
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
@@ -506,8 +510,11 @@ namespace PrileRex.Controls.Common
                 }
 
                 var icoAlias = (_iconProcessingUpdaterState++)%2 == 0 ? "IcoAppReadySecure" : "IcoAppConnected";
-                var ico = GetNotifyIcon(icoAlias);
-                _ctrNotifyIcon.Icon = ico.Clone() as Icon;
+                using (_ctrNotifyIcon.Icon)
+                {
+                }
+
+                _ctrNotifyIcon.Icon = GetNotifyIcon(icoAlias);
             };
 
             if (InvokeRequired)

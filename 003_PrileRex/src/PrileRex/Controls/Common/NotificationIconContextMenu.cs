@@ -317,7 +317,7 @@ namespace PrileRex.Controls.Common
 				Items.Add(item);
 			}
 
-			if (items.ContainsKey(31)) //Custom entries (disconnected)
+			if (items.ContainsKey(31) || items.ContainsKey(35)) //Custom entries (disconnected)
 			{
 				var indexes = items.Keys.Where(item => (item >= 31) && item <= 35);
 

@@ -61,8 +61,9 @@ namespace PrileRex.Tools.Services
 
         private void FireStateChanged(VpnState state, VpnEntry entry)
         {
-            if(_OnStateChanged != null)
-                _OnStateChanged(this, new VpnConnectionStateChangedArgs(state, entry));
+            var handler = _OnStateChanged;
+            if(handler != null)
+                handler(this, new VpnConnectionStateChangedArgs(state, entry));
         }
     }
 }

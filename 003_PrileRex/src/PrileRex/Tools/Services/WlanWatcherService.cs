@@ -110,7 +110,8 @@ namespace PrileRex.Tools.Services
                 Thread.Sleep(1000);
 
                 SvcData.ResetInterfaces();
-                if(_OnWlanStateChanged != null)
+                var handler = _OnWlanStateChanged;
+                if(handler != null)
                 {
                     if(notificationData.InterfaceState == WlanState.Associating || notificationData.InterfaceState == WlanState.Connected || notificationData.InterfaceState == WlanState.Disconnecting
                        || notificationData.InterfaceState == WlanState.Roaming)
@@ -127,7 +128,7 @@ namespace PrileRex.Tools.Services
                                      });
                     }
 
-                    _OnWlanStateChanged(this, new WlanConnectionStateChangedArgs(interfaceData, notificationData));
+                    handler(this, new WlanConnectionStateChangedArgs(interfaceData, notificationData));
                 }
             }
         }

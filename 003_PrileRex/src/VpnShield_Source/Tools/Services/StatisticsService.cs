@@ -94,7 +94,9 @@ namespace PrileRex.Tools.Services
 
         public void EndConnect(VpnEntry entry)
         {
-            var last = _statistics.LastOrDefault(item => item.Info.Name == entry.ToString());
+            Statistics last;
+            lock (_statistics)
+                last = _statistics.LastOrDefault(item => item.Info.Name == entry.ToString());
             if (last == null)
             {
                 var statistics = new Statistics
@@ -115,7 +117,8 @@ namespace PrileRex.Tools.Services
                     }
                 };
 
-                _statistics.Add(statistics);
+                lock (_statistics)
+                    _statistics.Add(statistics);
             }
             else
             {
@@ -212,7 +215,8 @@ namespace PrileRex.Tools.Services
 
         public Statistics[] GetStatistics()
         {
-            return _statistics.ToArray();
+            lock (_statistics)
+                return _statistics.ToArray();
         }
 
         #endregion
@@ -286,12 +290,16 @@ namespace PrileRex.Tools.Services
                         File.Delete(StatisticsFile);
                     }
 
-                    while (_statistics.Count > MAX_STATISTICS)
+                    string data;
+                    lock (_statistics)
                     {
-                        _statistics.RemoveAt(0);
-                    }
+                        while (_statistics.Count > MAX_STATISTICS)
+                        {
+                            _statistics.RemoveAt(0);
+                        }
 
-                    var data = VsSerializer.ToJson(_statistics.ToArray());
+                        data = VsSerializer.ToJson(_statistics.ToArray());
+                    }
                     using (var fs = File.Open(StatisticsFile, FileMode.Create))
                     {
                         var bytes = Encoding.UTF8.GetBytes(data);

@@ -121,14 +121,15 @@ namespace PrileRex.Tools.Services
 
         private void FireAppCriticalIssue(VsException data)
         {
-            if (_appCriticalIssue == null)
+            var handler = _appCriticalIssue;
+            if (handler == null)
             {
                 return;
             }
 
             try
             {
-                ThreadPool.QueueUserWorkItem((state) => _appCriticalIssue(this, new GenericEventArgs<VsException>(data)));
+                ThreadPool.QueueUserWorkItem((state) => handler(this, new GenericEventArgs<VsException>(data)));
             }
             catch (Exception ex)
             {
@@ -162,14 +163,15 @@ namespace PrileRex.Tools.Services
 
         private void FireSubscribeExpired()
         {
-            if (_subscribeExpired == null)
+            var handler = _subscribeExpired;
+            if (handler == null)
             {
                 return;
             }
 
             try
             {
-                ThreadPool.QueueUserWorkItem((state) => _subscribeExpired(this, new GenericEventArgs<Subscription>()));
+                ThreadPool.QueueUserWorkItem((state) => handler(this, new GenericEventArgs<Subscription>()));
             }
             catch (Exception ex)
             {
@@ -280,7 +282,7 @@ namespace PrileRex.Tools.Services
             if (Data.IsNetworkAvailable)
             {
                 if (Settings.ReconnectAutomatically &&
-                     args.State == Common.Entries.Enums.VpnState.Disconnected)
+                     args.State == Common.Entries.Enums.VpnState.Disconnected && args.Entry != null)
                 {
                     ReconnectAutomatically(args.Entry.Id);
                 }
@@ -539,69 +541,72 @@ namespace PrileRex.Tools.Services
         /// </summary>
         private void ReconnectAutomatically(Guid disconnectedEntryId)
         {
-            if (_reconnectTask == null || _reconnectTask.IsCompleted || _reconnectTask.IsCanceled || _reconnectTask.IsFaulted)
+            lock (_lockerObj)
             {
-                _reconnectTask = new Task(() =>
+                if (_reconnectTask == null || _reconnectTask.IsCompleted || _reconnectTask.IsCanceled || _reconnectTask.IsFaulted)
                 {
-                    // prevent any actions when machine suspend
-                    if (IsMachineSuspend)
+                    _reconnectTask = new Task(() =>
                     {
-                        return;
-                    }
+                        // prevent any actions when machine suspend
+                        if (IsMachineSuspend)
+                        {
+                            return;
+                        }
 
-                    if (VsLogger.IsDebugEnabled)
-                    {
-                        var debugMessage = @"AppStateService.ReconnectAutomatically: 
+                        if (VsLogger.IsDebugEnabled)
+                        {
+                            var debugMessage = @"AppStateService.ReconnectAutomatically: 
 	Last Connected Entry: {0}
 	Disconnected Entry: {1}";
-                        VsLogger.Debug(debugMessage, Data.GetCachedEntry(Settings.LastConnectedVpnProfileId), Data.GetCachedEntry(disconnectedEntryId));
-                    }
+                            VsLogger.Debug(debugMessage, Data.GetCachedEntry(Settings.LastConnectedVpnProfileId), Data.GetCachedEntry(disconnectedEntryId));
+                        }
 
-                    // Compare selected (last dropped connection) VPN profile with disconnected VPN profile
-                    if ((Settings.LastConnectedVpnProfileId == Guid.Empty) ||
-                        (Settings.LastConnectedVpnProfileId != disconnectedEntryId))
-                    {
-                        return;
-                    }
-
-                    // Get new copy of selected entry
-                    Data.ResetEntries();
-                    var entry = Data.Entries.Get(Settings.LastConnectedVpnProfileId);
-                    if (entry.IsValid())
-                    {
-                        // Try connect to last connected vpn profile only once.
-                        var helper = new RetryHelper(3, -1);
-                        helper.TryDoIt((int attempt) =>
+                        // Compare selected (last dropped connection) VPN profile with disconnected VPN profile
+                        if ((Settings.LastConnectedVpnProfileId == Guid.Empty) ||
+                            (Settings.LastConnectedVpnProfileId != disconnectedEntryId))
                         {
-                            if (VsLogger.IsDebugEnabled)
-                            {
-                                VsLogger.Debug("AppStateService.ReconnectAutomatically: Begin reconnect dropped VPN profile. \r\n\tEntry: {0} \r\n\tAttempt: {1}", entry, attempt);
-                            }
+                            return;
+                        }
 
-                            try
+                        // Get new copy of selected entry
+                        Data.ResetEntries();
+                        var entry = Data.Entries.Get(Settings.LastConnectedVpnProfileId);
+                        if (entry.IsValid())
+                        {
+                            // Try connect to last connected vpn profile only once.
+                            var helper = new RetryHelper(3, -1);
+                            helper.TryDoIt((int attempt) =>
                             {
-                                DataManager.TryConnectEntry(entry.Id, true, attempt*10000, 0);
-
-                                return false;
-                            }
-                            catch (VsException vex)
-                            {
-                                // if limit attempts count reached call Fail
-                                if (attempt == helper.NumberOfAttempts)
+                                if (VsLogger.IsDebugEnabled)
                                 {
-                                    this.HandleException(vex);
-                                }
-                                else
-                                {
-                                    VsLogger.Warning("ReconnectAutomatically: Reconnect dropped VPN profile failed.\r\n\tEntry: {0} \r\n\tAttempt: {1}\r\n{2}", entry, attempt, vex);
+                                    VsLogger.Debug("AppStateService.ReconnectAutomatically: Begin reconnect dropped VPN profile. \r\n\tEntry: {0} \r\n\tAttempt: {1}", entry, attempt);
                                 }
 
-                                return true;
-                            }
-                        });
-                    }
-                });
-                _reconnectTask.Start();
+                                try
+                                {
+                                    DataManager.TryConnectEntry(entry.Id, true, attempt*10000, 0);
+
+                                    return false;
+                                }
+                                catch (VsException vex)
+                                {
+                                    // if limit attempts count reached call Fail
+                                    if (attempt == helper.NumberOfAttempts)
+                                    {
+                                        this.HandleException(vex);
+                                    }
+                                    else
+                                    {
+                                        VsLogger.Warning("ReconnectAutomatically: Reconnect dropped VPN profile failed.\r\n\tEntry: {0} \r\n\tAttempt: {1}\r\n{2}", entry, attempt, vex);
+                                    }
+
+                                    return true;
+                                }
+                            });
+                        }
+                    });
+                    _reconnectTask.Start();
+                }
             }
 
             return;
