@@ -29,7 +29,7 @@ namespace PrileRex.WinStore
         {
             get
             {
-                var packages = new Windows.Management.Deployment.PackageManager().FindPackages().ToArray();
+                var packages = new Windows.Management.Deployment.PackageManager().FindPackagesForUser(string.Empty).ToArray();
                 return
                     _publishersId.Any(
                         publisherId =>

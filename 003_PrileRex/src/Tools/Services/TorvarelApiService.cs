@@ -30,11 +30,12 @@ namespace PrileRex.Tools.Services
 
         private void FireUserLogIn(string data)
         {
-            if (OnUserLogIn != null)
+            var handler = OnUserLogIn;
+            if (handler != null)
             {
                 try
                 {
-                    ThreadPool.QueueUserWorkItem(state => OnUserLogIn(this, new GenericEventArgs<string>(data)));
+                    ThreadPool.QueueUserWorkItem(state => handler(this, new GenericEventArgs<string>(data)));
                 }
                 catch (Exception ex)
                 {
@@ -53,11 +54,12 @@ namespace PrileRex.Tools.Services
 
         private void FireUserLogOut()
         {
-            if (OnUserLogOut != null)
+            var handler = OnUserLogOut;
+            if (handler != null)
             {
                 try
                 {
-                    ThreadPool.QueueUserWorkItem(state => OnUserLogOut(this, new GenericEventArgs<string>()));
+                    ThreadPool.QueueUserWorkItem(state => handler(this, new GenericEventArgs<string>()));
                 }
                 catch (Exception ex)
                 {
@@ -76,11 +78,12 @@ namespace PrileRex.Tools.Services
 
         private void FireSubscribeLoaded(Subscription data)
         {
-            if (OnSubscribeLoaded != null)
+            var handler = OnSubscribeLoaded;
+            if (handler != null)
             {
                 try
                 {
-                    ThreadPool.QueueUserWorkItem(state => OnSubscribeLoaded(this, new GenericEventArgs<Subscription>(data)));
+                    ThreadPool.QueueUserWorkItem(state => handler(this, new GenericEventArgs<Subscription>(data)));
                 }
                 catch (Exception ex)
                 {

@@ -91,7 +91,7 @@ namespace PrileRex.Controls.Settings.Metro
         SignOutSignUpButton.Visible = false;
       }
 
-      if (WinStoreApp.CanInstall)
+      if (WinStoreApp != null && WinStoreApp.CanInstall)
       {
         if (!WinStoreApp.IsAssemblyLoaded)
         {
@@ -140,10 +140,22 @@ namespace PrileRex.Controls.Settings.Metro
           this.ToggleLoading(true);
 
           var winstoreInit = new Action(() => { WinStoreApp = new WinStoreApplicationWrapper(); });
-          using (var t = Task.Factory.StartNew(winstoreInit))
+          var t = Task.Factory.StartNew(winstoreInit);
+          try
           {
             t.Wait(Settings.WaitToTaskTimeout);
           }
+          finally
+          {
+            if (t.IsCompleted)
+            {
+              t.Dispose();
+            }
+          }
+        }
+        catch (AggregateException ex)
+        {
+          State.HandleException(ex);
         }
         catch (VsException vsEx)
         {
@@ -329,14 +341,27 @@ namespace PrileRex.Controls.Settings.Metro
       if (Settings.HasSession)
       {
         string message = null;
+        var completed = false;
         try
         {
           this.ToggleLoading(true);
 
           var logOut = new Action(() => VpnShieldApi.Logout(ref message));
-          using (var t = Task.Factory.StartNew(logOut))
+          var t = Task.Factory.StartNew(logOut);
+          try
           {
-            t.Wait(Settings.WaitToServerResponseTimeout);
+            completed = t.Wait(Settings.WaitToServerResponseTimeout);
+          }
+          catch (AggregateException ex)
+          {
+            State.HandleException(ex);
+          }
+          finally
+          {
+            if (t.IsCompleted)
+            {
+              t.Dispose();
+            }
           }
 
           Initialize();
@@ -347,7 +372,7 @@ namespace PrileRex.Controls.Settings.Metro
         }
 
         // When exception on separate thread
-        if (message != null)
+        if (completed && message != null)
         {
           MessageBox.Show(this, message, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }

@@ -33,7 +33,7 @@ namespace PrileRex.Controls.Settings.Metro
 
 		private bool _someEntrConnectingOrDisconnecting = false;
 
-		private AutoResetEvent waiter = new AutoResetEvent(false);
+		private ManualResetEvent waiter = new ManualResetEvent(false);
 
 		private Task _changeVpnTypesTask;
 		private Task _customVPNTask;
@@ -248,10 +248,23 @@ namespace PrileRex.Controls.Settings.Metro
 					this.Settings.Save();
 				};
 
-				using (var task = Task.Factory.StartNew(action))
+				var task = Task.Factory.StartNew(action);
+
+				try
 				{
 					task.Wait(this.Settings.WaitToTaskTimeout);
 				}
+				finally
+				{
+					if (task.IsCompleted)
+					{
+						task.Dispose();
+					}
+				}
+			}
+			catch (AggregateException exc)
+			{
+				this.State.HandleException(exc);
 			}
 			catch (VsException exc)
 			{
@@ -352,10 +365,23 @@ namespace PrileRex.Controls.Settings.Metro
 					}
 				};
 
-				using (var task = Task.Factory.StartNew(action))
+				var logOnTask = Task.Factory.StartNew(action);
+
+				try
 				{
-					task.Wait(this.Settings.WaitToTaskTimeout);
+					logOnTask.Wait(this.Settings.WaitToTaskTimeout);
 				}
+				finally
+				{
+					if (logOnTask.IsCompleted)
+					{
+						logOnTask.Dispose();
+					}
+				}
+			}
+			catch (AggregateException exc)
+			{
+				this.State.HandleException(exc);
 			}
 			catch (VsException exc)
 			{
@@ -507,6 +533,10 @@ namespace PrileRex.Controls.Settings.Metro
 						{
 							throw new VsException(VsErrorType.CustomVPN_ERROR_REMOVE_CUSTOM_VPN, entry.Id);
 						}
+						catch (AggregateException)
+						{
+							throw new VsException(VsErrorType.CustomVPN_ERROR_REMOVE_CUSTOM_VPN, entry.Id);
+						}
 
 						entry = Data.DefinedEntry;
 
@@ -523,6 +553,10 @@ namespace PrileRex.Controls.Settings.Metro
 								}
 							}
 							catch (InvalidOperationException)
+							{
+								throw new VsException(VsErrorType.CustomVPN_ERROR_ADD_CUSTOM_VPN, entry.Id);
+							}
+							catch (AggregateException)
 							{
 								throw new VsException(VsErrorType.CustomVPN_ERROR_ADD_CUSTOM_VPN, entry.Id);
 							}
@@ -605,6 +639,12 @@ namespace PrileRex.Controls.Settings.Metro
 											VsErrorType.CustomVPN_ERROR_REMOVE_CUSTOM_VPN, 
 											prevEntry.Id);
 									}
+									catch (AggregateException)
+									{
+										throw new VsException(
+											VsErrorType.CustomVPN_ERROR_REMOVE_CUSTOM_VPN, 
+											prevEntry.Id);
+									}
 
 									try
 									{
@@ -616,6 +656,12 @@ namespace PrileRex.Controls.Settings.Metro
 										}
 									}
 									catch (InvalidOperationException)
+									{
+										throw new VsException(
+											VsErrorType.CustomVPN_ERROR_ADD_CUSTOM_VPN, 
+											entryId);
+									}
+									catch (AggregateException)
 									{
 										throw new VsException(
 											VsErrorType.CustomVPN_ERROR_ADD_CUSTOM_VPN, 

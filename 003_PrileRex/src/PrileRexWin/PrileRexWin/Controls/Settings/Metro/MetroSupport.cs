@@ -139,6 +139,10 @@ namespace PrileRex.Controls.Settings.Metro
         
 		public void Deactivate()
 		{
+            if (timerForKeyboard != null)
+            {
+                timerForKeyboard.Dispose();
+            }
             timerForKeyboard = null;
             Visible = false;
             focusedTextBox = null;
@@ -251,10 +255,21 @@ namespace PrileRex.Controls.Settings.Metro
 				}
 
 				byte[] byteArray;
-				using (var f = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+				try
 				{
-					byteArray = new byte[f.Length];
-					f.Read(byteArray, 0, byteArray.Length);
+					using (var f = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+					{
+						byteArray = new byte[f.Length];
+						f.Read(byteArray, 0, byteArray.Length);
+					}
+				}
+				catch (IOException)
+				{
+					return;
+				}
+				catch (UnauthorizedAccessException)
+				{
+					return;
 				}
 				TicketScreenshot = Convert.ToBase64String(byteArray);
 				_ctrButtonAttachDetachFile.Text = Strings.DetachFile;
@@ -262,9 +277,10 @@ namespace PrileRex.Controls.Settings.Metro
 			}
 		}
 
-		private void OnButtonSubmit_Click(object sender, EventArgs e)
+		private async void OnButtonSubmit_Click(object sender, EventArgs e)
 		{
 			Error error = null;
+			var completed = false;
 			try
 			{
                 // show progress
@@ -287,14 +303,16 @@ namespace PrileRex.Controls.Settings.Metro
 				                                               (bool) ticketParam[6],
 				                                               ref error);
 				             };
-				using (var t = Task.Factory.StartNew(act,
+				var t = Task.Factory.StartNew(act,
 				                              new object[]
 					                              {
 						                              TicketUserName, TicketEmail, SubscriptionExpirationDate, TicketAssistanceType.Value.ToString(),
 						                              TicketComment, TicketScreenshot, true
-					                              }))
+					                              });
+				completed = await Task.WhenAny(t, Task.Delay(TimeSpan.FromSeconds(300))) == t && !t.IsFaulted;
+				if (t.IsCompleted)
 				{
-					t.Wait(TimeSpan.FromSeconds(300));
+					t.Dispose();
 				}
 			}
 			finally
@@ -307,7 +325,7 @@ namespace PrileRex.Controls.Settings.Metro
 										  }
 					));
 			}
-			if (error == null)
+			if (completed && error == null)
 			{
 				MetroMessageBox.Show(ParentForm, Strings.ReportTicketSuccessMessage, Strings.ReportTicketSuccessTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				BeginInvoke((Action)(() =>
@@ -352,6 +370,10 @@ namespace PrileRex.Controls.Settings.Metro
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && timerForKeyboard != null)
+			{
+				timerForKeyboard.Dispose();
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
