@@ -21,7 +21,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         private MetroFramework.Controls.MetroButton _ctrButtonSupportDownload;
         private MetroFramework.Controls.MetroButton _ctrButtonCancel;
         private Label _ctLabelBody;
-        private BlockingCollection<string> corr = new BlockingCollection<string>();
+        private BlockingCollection<string> corr = new BlockingCollection<string>(1);
         private CheckUpdateResponseData _updInfo;
         private MetroFramework.Controls.MetroProgressSpinner _ctrLoadingLabel;
 
@@ -80,7 +80,7 @@ namespace PrileRex.Controls.Dialogs.Metro
 
         private void Initialize()
         {
-            CSharpAnalytics.AutoMeasurement.Client.TrackScreenView("MetroChangePasswordScreen");
+            CSharpAnalytics.AutoMeasurement.Client.TrackScreenView("MetroUpdateScreen");
         }
 
         private void Localize()
@@ -101,9 +101,8 @@ namespace PrileRex.Controls.Dialogs.Metro
             {
                 tasks.Add(Task.Factory.StartNew(() =>
                 {
-                    if (Linkchecker(item.UrlToUpdate) && corr.Count == 0)
+                    if (Linkchecker(item.UrlToUpdate) && corr.TryAdd(item.UrlToUpdate))
                     {
-                        corr.Add(item.UrlToUpdate);
                         try
                         {
                             Invoke(new MethodInvoker(() => {
@@ -126,7 +125,8 @@ namespace PrileRex.Controls.Dialogs.Metro
             }
 
             Task.WaitAll(tasks.ToArray(), 5000);
-            if (corr.Count == 0)
+            // fills the one slot, so a link that answers later no longer replaces the support view
+            if (corr.TryAdd(String.Empty))
             {
                 try
                 {
@@ -167,14 +167,21 @@ namespace PrileRex.Controls.Dialogs.Metro
                 request.Timeout = 5000;
                 response = request.GetResponse() as HttpWebResponse;
             }
-            catch { }
-            if ((response == null) || (response.StatusCode != HttpStatusCode.OK))
+            catch (WebException ex)
             {
-                return false;
+                response = ex.Response as HttpWebResponse;
             }
-            else
+            catch { }
+            using (response)
             {
-                return true;
+                if ((response == null) || (response.StatusCode != HttpStatusCode.OK))
+                {
+                    return false;
+                }
+                else
+                {
+                    return true;
+                }
             }
         }
 

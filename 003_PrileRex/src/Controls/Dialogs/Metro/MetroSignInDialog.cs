@@ -130,8 +130,10 @@ namespace PrileRex.Controls.Dialogs.Metro
 
         private void _ctrLinkForgot_Click(object sender, EventArgs e)
         {
-            var recoverPasswordDialog = new MetroRecoverPasswordDialog();
-            recoverPasswordDialog.ShowDialog(FindForm());
+            using (var recoverPasswordDialog = new MetroRecoverPasswordDialog())
+            {
+                recoverPasswordDialog.ShowDialog(FindForm());
+            }
         }
 
         void _ctrButtonSignUp_Click(object sender, EventArgs e)
@@ -150,9 +152,10 @@ namespace PrileRex.Controls.Dialogs.Metro
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
-        private void _ctrButtonSignIn_Click(object sender, EventArgs e)
+        private async void _ctrButtonSignIn_Click(object sender, EventArgs e)
         {
             Error error = null;
+            var completed = false;
             try
             {
                 BeginInvoke(new Action(() =>
@@ -161,16 +164,18 @@ namespace PrileRex.Controls.Dialogs.Metro
                     _ctrButtonSignUp.Enabled = false;
                     _ctrButtonSignIn.Enabled = false;
                 }));
-                using (var loginTask = Task.Factory.StartNew((state) =>
+                var loginTask = Task.Factory.StartNew((state) =>
                 {
                     var tokens = (string[])state;
                     if (PrileRexApi.Login(tokens[0], tokens[1], out error))
                     {
                         PrileRexApi.Subscribe(out error);
                     }
-                }, new[] { UserName, Password }))
+                }, new[] { UserName, Password });
+                completed = await Task.WhenAny(loginTask, Task.Delay(Settings.WaitToServerResponseTimeout + Settings.WaitToServerResponseTimeout)) == loginTask && !loginTask.IsFaulted;
+                if (loginTask.IsCompleted)
                 {
-                    loginTask.Wait(Settings.WaitToServerResponseTimeout + Settings.WaitToServerResponseTimeout);
+                    loginTask.Dispose();
                 }
             }
             finally
@@ -184,7 +189,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             }
 
 
-            if (error == null)
+            if (completed && error == null)
             {
                 Close(DialogResult.OK);
             }
@@ -203,6 +208,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         protected override void OnClosed(EventArgs e)
         {
             VirtualkeyboardManager.HideKeyboard();
+            base.OnClosed(e);
         }
         #endregion
     }

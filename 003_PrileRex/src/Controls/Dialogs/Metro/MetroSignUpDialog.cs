@@ -171,9 +171,10 @@ namespace PrileRex.Controls.Dialogs.Metro
             }
         }
 
-        private void OnButtonRegister_Click(object sender, EventArgs e)
+        private async void OnButtonRegister_Click(object sender, EventArgs e)
         {
             Error error = null;
+            var completed = false;
             try
             {
                 BeginInvoke(
@@ -192,7 +193,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                     },
                     new[] {UserName, Password1, Email});
 
-                task.Wait(Settings.WaitToServerResponseTimeout);
+                completed = await Task.WhenAny(task, Task.Delay(Settings.WaitToServerResponseTimeout)) == task && !task.IsFaulted;
             }
             finally
             {
@@ -205,7 +206,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                         }));
             }
 
-            if (error == null)
+            if (completed && error == null)
             {
                 Close(DialogResult.OK);
             }
@@ -214,11 +215,11 @@ namespace PrileRex.Controls.Dialogs.Metro
                 string message = String.Format(CultureInfo.InvariantCulture,
                     Strings.RegisterUserFailTplMessage, UserName);
 
-                if (error.Code == GenericError.Login_already_used)
+                if (error != null && error.Code == GenericError.Login_already_used)
                 {
                     message = Strings.RegisterUserFailMessageLogin;
                 }
-                else if (error.Code == GenericError.Email_already_used)
+                else if (error != null && error.Code == GenericError.Email_already_used)
                 {
                     message = Strings.RegisterUserFailMessageEmail;
                 }
@@ -238,6 +239,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         protected override void OnClosed(EventArgs e)
         {
             VirtualkeyboardManager.HideKeyboard();
+            base.OnClosed(e);
         }
 
         protected override void Dispose(bool disposing)

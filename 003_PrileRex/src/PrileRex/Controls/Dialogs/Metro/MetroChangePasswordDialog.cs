@@ -83,22 +83,25 @@ namespace PrileRex.Controls.Dialogs.Metro
             OnButtonCancel_Click(_ctrButtonCancel, EventArgs.Empty);
         }
 
-        private void OnButtonChange_Click(object sender, EventArgs e)
+        private async void OnButtonChange_Click(object sender, EventArgs e)
         {
             Error error = null;
+            var completed = false;
 
             try
             {
                 BeginInvoke(new Action(ShowLoading));
 
-                using (var task = Task.Factory.StartNew(state =>
+                var task = Task.Factory.StartNew(state =>
                 {
                     var sources = (string[])state;
                     VpnShieldApi.ChangePassword(sources[0], sources[1], ref error);
                 },
-                new string[] { OldPassword, NewPassword1 }))
+                new string[] { OldPassword, NewPassword1 });
+                completed = await Task.WhenAny(task, Task.Delay(Settings.WaitToServerResponseTimeout)) == task && !task.IsFaulted;
+                if (task.IsCompleted)
                 {
-                    task.Wait(Settings.WaitToServerResponseTimeout);
+                    task.Dispose();
                 }
             }
             finally
@@ -106,7 +109,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                 BeginInvoke(new Action(HideLoading));
             }
 
-            if (error == null)
+            if (completed && error == null)
             {
                 MetroMessageBox.Show(this, Strings.ChangePasswordSuccessMessage, Strings.ChangePassword, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 Close(DialogResult.OK);
@@ -125,6 +128,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         protected override void OnClosed(EventArgs e)
         {
             VirtualkeyboardManager.HideKeyboard();
+            base.OnClosed(e);
         }
 
         protected override void Dispose(bool disposing)
@@ -207,7 +211,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             _ctrTextBoxNewPassword1.UseSelectable = true;
             _ctrTextBoxNewPassword1.UseSystemPasswordChar = true;
             _ctrTextBoxNewPassword1.TextChanged += OnTextBox_TextChanged;
-            _ctrTextBoxNewPassword1.Click += OnTextBox_TextChanged;
+            _ctrTextBoxNewPassword1.Click += _ctrTextBoxUserName_GotFocus;
             _ctrTextBoxNewPassword1.Enter += _ctrTextBoxUserName_GotFocus;
             _ctrTextBoxNewPassword1.KeyPress += OnTextBox_KeyPress;
             // 

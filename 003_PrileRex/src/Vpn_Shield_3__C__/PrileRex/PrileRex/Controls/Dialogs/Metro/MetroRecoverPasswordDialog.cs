@@ -91,9 +91,10 @@ namespace PrileRex.Controls.Dialogs.Metro
             }
         }
 
-        private void OnButtonSubmit_Click(object sender, EventArgs e)
+        private async void OnButtonSubmit_Click(object sender, EventArgs e)
         {
             Error error = null;
+            var completed = false;
 
             try
             {
@@ -103,9 +104,11 @@ namespace PrileRex.Controls.Dialogs.Metro
                     _ctrButtonSubmit.Enabled = false;
                 }));
 
-                using (var task = Task.Factory.StartNew((state) => VpnShieldApi.RecoverPassword((string)state, ref error), _ctrTextBoxEmail.Text))
+                var task = Task.Factory.StartNew((state) => VpnShieldApi.RecoverPassword((string)state, ref error), _ctrTextBoxEmail.Text);
+                completed = await Task.WhenAny(task, Task.Delay(Settings.WaitToServerResponseTimeout)) == task && !task.IsFaulted;
+                if (task.IsCompleted)
                 {
-                    task.Wait(Settings.WaitToServerResponseTimeout);
+                    task.Dispose();
                 }
             }
             finally
@@ -117,7 +120,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                 }));
             }
 
-            if (error == null)
+            if (completed && error == null)
             {
                 MetroMessageBox.Show(this, Strings.AccountRecoverSuccessMessage, Strings.AccountRecoverTitle,
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -138,6 +141,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         protected override void OnClosed(EventArgs e)
         {
             VirtualkeyboardManager.HideKeyboard();
+            base.OnClosed(e);
         }
         #endregion
 
