@@ -2,8 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using PrileRex.Common;
+using PrileRex.Common.Models.ApiServer;
 using PrileRex.Common.Entries;
 using PrileRex.Common.Entries.Enums;
 using PrileRex.Common.Tools.Services;
@@ -11,14 +13,17 @@ using PrileRex.Common.Tools.Services.Interfaces;
 using PrileRex.Network.Extensions.PrileRex.Common.Entries;
 using PrileRex.Controls.Dialogs.Classic;
 using PrileRex.Controls.Settings.Classic;
+using PrileRex.Tools.Services;
 using PrileRex.Tools.Ui;
 using Xunit;
 
 namespace PrileRex.Tests
 {
     /// <summary>
-    /// The settings window's tabs and dialogs, driven through their own handlers (WinForms under Xvfb).
+    /// The settings window's tabs and dialogs, driven through their own handlers (WinForms under Xvfb), against the
+    /// account API stand-in.
     /// </summary>
+    [Collection("ApiServer")]
     public class UiTests
     {
         /// <summary>
@@ -32,9 +37,71 @@ namespace PrileRex.Tests
             }
         }
 
+        public UiTests()
+        {
+            TestStorage.Use();
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Lowers the program's waits for the server and for its own tasks to none; the returned call restores them.
+        /// </summary>
+        private static Action WithoutWaits()
+        {
+            VsServicesLocator.GetService<ISettingsService>();
+            var raw = (VsApplicationSettings)typeof(SettingsService).GetProperty("Raw", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            double server = raw.WaitServerTaskTimeout, task = raw.WaitToTaskTimeout;
+            raw.WaitServerTaskTimeout = raw.WaitToTaskTimeout = 0;
+            return () =>
+            {
+                raw.WaitServerTaskTimeout = server;
+                raw.WaitToTaskTimeout = task;
+            };
+        }
+
+        /// <summary>
+        /// Calls a dialog's click handler as a click does, with no wait for the server, answering the message box
+        /// that it shows; returns the box's texts. The server's late answer is let end before the next test.
+        /// </summary>
+        private static string ClickWithoutWait(Form dialog, string handler)
+        {
+            var texts = string.Empty;
+            var restore = WithoutWaits();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(form => form.GetType().Name == "MessageBoxForm").ToArray())
+                    {
+                        texts += string.Join("|", box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Where(field => field.FieldType == typeof(string)).Select(field => field.GetValue(box)));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    dialog.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    restore();
+                    Thread.Sleep(1000);
+                }
+            }
+            return texts;
+        }
+
+        private static string Register()
+        {
+            var login = "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            Error error = null;
+            Assert.True(VsServicesLocator.GetService<IPrileRexApiService>().Register(login, "secret", login + "@example.com", ref error));
+            return login;
         }
 
         private static bool Validate(string rule, params object[] args)
@@ -75,6 +142,46 @@ namespace PrileRex.Tests
                 Field<TextBox>(dialog, "_ctrTextBoxPassword1").Text = "abc";
                 Field<TextBox>(dialog, "_ctrTextBoxPassword2").Text = "abc";
                 Assert.False(register.Enabled);
+            }
+        }
+
+        [Fact]
+        public void SignInSlowerThanTheWaitIsNoSignIn()
+        {
+            var login = Register();
+            using (var dialog = new SignInDialog())
+            {
+                Field<TextBox>(dialog, "_ctrTextBoxUserName").Text = login;
+                Field<TextBox>(dialog, "_ctrTextBoxPassword").Text = "secret";
+                Assert.Contains(Strings.SignInFailMessage, ClickWithoutWait(dialog, "OnButtonSignIn_Click"));
+                Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void SignUpSlowerThanTheWaitIsNoSignUp()
+        {
+            var login = "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            using (var dialog = new SignUpDialog())
+            {
+                Field<TextBox>(dialog, "_ctrTextBoxUserName").Text = login;
+                Field<TextBox>(dialog, "_ctrTextBoxPassword1").Text = "secret";
+                Field<TextBox>(dialog, "_ctrTextBoxPassword2").Text = "secret";
+                Field<TextBox>(dialog, "_ctrTextBoxEmail").Text = login + "@example.com";
+                Assert.Contains(string.Format(Strings.RegisterUserFailTplMessage, login), ClickWithoutWait(dialog, "OnButtonRegister_Click"));
+                Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void RecoverSlowerThanTheWaitIsNotReportedSent()
+        {
+            var login = Register();
+            using (var dialog = new RecoverPasswordDialog())
+            {
+                Field<TextBox>(dialog, "_ctrTextBoxEmail").Text = login + "@example.com";
+                Assert.Contains(Strings.AccountRecoverFailMessage, ClickWithoutWait(dialog, "OnButtonSubmit_Click"));
+                Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
             }
         }
 

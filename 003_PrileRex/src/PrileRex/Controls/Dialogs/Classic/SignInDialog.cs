@@ -158,6 +158,7 @@ namespace PrileRex.Controls.Dialogs.Classic
 			EventArgs e)
 		{
 			var error = default(Error);
+			var completed = false;
 
 			try
 			{
@@ -166,23 +167,34 @@ namespace PrileRex.Controls.Dialogs.Classic
 
 				var items = new String[] { UserName, Password };
 
-				using(var task = Task.Factory.StartNew(state =>
+				var task = Task.Factory.StartNew(state =>
 				{
 					var values = (String[])state;
 					var response = TorvarelApi.Login(values[0], values[1], ref error);
 					if(response)
 						TorvarelApi.Subscribe(ref error);
-				}, items))
+				}, items);
+
+				try
 				{
-					task.Wait(Settings.WaitToServerResponseTimeout +
+					completed = task.Wait(Settings.WaitToServerResponseTimeout +
 						Settings.WaitToServerResponseTimeout);
 				}
+				finally
+				{
+					if(task.IsCompleted)
+						task.Dispose();
+				}
+			}
+			catch(AggregateException ex)
+			{
+				State.HandleException(ex);
 			}
 			finally
 			{
 				this.ToggleLoading(_ctrLoadingLabel);
 			}
-			if(error == null)
+			if(completed && error == null)
 			{
 				Close(DialogResult.OK);
 			}

@@ -188,6 +188,7 @@ namespace PrileRex.Controls.Dialogs.Classic
 		private void OnButtonRegister_Click(object sender, EventArgs e)
 		{
 			Error error = null;
+			var completed = false;
 
 			//Preparing context and message for communication with API server
 			//Toggling loading
@@ -196,14 +197,25 @@ namespace PrileRex.Controls.Dialogs.Classic
 				this.ToggleLoading(_ctrLoadingLabel, Strings.RegisterUserLoadMessage);
 
 				//Communication with API Server
-				using (var task = Task.Factory.StartNew(state =>
+				var task = Task.Factory.StartNew(state =>
 							{
 								var userNameAndPasswords = (string[])state;
 								TorvarelApi.Register(userNameAndPasswords[0], userNameAndPasswords[1], userNameAndPasswords[2], ref error);
-							}, new [] { UserName, Password1, Email }))
+							}, new [] { UserName, Password1, Email });
+
+				try
 				{
-					task.Wait(Settings.WaitToServerResponseTimeout);
+					completed = task.Wait(Settings.WaitToServerResponseTimeout);
 				}
+				finally
+				{
+					if (task.IsCompleted)
+						task.Dispose();
+				}
+			}
+			catch (AggregateException ex)
+			{
+				State.HandleException(ex);
 			}
 			finally
 			{
@@ -211,7 +223,7 @@ namespace PrileRex.Controls.Dialogs.Classic
 				this.ToggleLoading(_ctrLoadingLabel);
 			}
 
-			if (error == null)
+			if (completed && error == null)
 			{
 				Close(DialogResult.OK);
 			}
@@ -219,11 +231,11 @@ namespace PrileRex.Controls.Dialogs.Classic
 			{
 				var errorMessage = string.Format(CultureInfo.InvariantCulture, Strings.RegisterUserFailTplMessage, UserName);
 
-				if (error.Code == GenericError.LoginRegistered)
+				if (completed && error.Code == GenericError.LoginRegistered)
 				{
 					errorMessage = Strings.RegisterUserFailMessageLogin;
 				}
-				else if (error.Code == GenericError.EmailRegistered)
+				else if (completed && error.Code == GenericError.EmailRegistered)
 				{
 					errorMessage = Strings.RegisterUserFailMessageEmail;
 				}

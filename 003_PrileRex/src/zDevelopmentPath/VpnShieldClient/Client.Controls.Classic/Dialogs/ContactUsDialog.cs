@@ -172,10 +172,11 @@ namespace PrileRex.Controls.Dialogs.Classic
         private void OnButtonSubmit_Click(object sender, EventArgs e)
         {
             var error = default(global::PrileRex.Common.Models.ApiServer.Error);
+            var completed = false;
             try
             {
                 this.ToggleLoading(this._ctrLoadingLabel, Strings.ReportTicketLoadMessage);
-                using (var task = Task.Factory.StartNew((state) =>
+                var task = Task.Factory.StartNew((state) =>
                 {
                     var args = state as object[];
                     if (args != null)
@@ -200,16 +201,28 @@ namespace PrileRex.Controls.Dialogs.Classic
                     this.TicketComment,
                     this.TicketScreenshot,
                     this.TicketAddStatistics
-                }))
+                });
+                try
                 {
-                    task.Wait(TimeSpan.FromSeconds(300));
+                    completed = task.Wait(TimeSpan.FromSeconds(300));
                 }
+                finally
+                {
+                    if (task.IsCompleted)
+                    {
+                        task.Dispose();
+                    }
+                }
+            }
+            catch (AggregateException ex)
+            {
+                this.State.HandleException(ex);
             }
             finally
             {
                 this.ToggleLoading(this._ctrLoadingLabel);
             }
-            if (error == null)
+            if (completed && error == null)
             {
                 MessageBox.Show(this, Strings.ReportTicketSuccessMessage, Strings.ReportTicketSuccessTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.Close(System.Windows.Forms.DialogResult.OK);

@@ -109,6 +109,7 @@ namespace PrileRex.Controls.Dialogs.Classic
         private void OnButtonSubmit_Click(object sender, EventArgs e)
         {
             Error error = null;
+            var completed = false;
 
             try
             {
@@ -116,10 +117,20 @@ namespace PrileRex.Controls.Dialogs.Classic
                 this.ToggleLoading(_ctrLoadingLabel, Strings.AccountRecoverLoadMessage);
 
                 // Make recover password api call
-                using (var task = Task.Factory.StartNew(state => TorvarelApi.RecoverPassword(state as string, ref error), _ctrTextBoxEmail.Text))
+                var task = Task.Factory.StartNew(state => TorvarelApi.RecoverPassword(state as string, ref error), _ctrTextBoxEmail.Text);
+                try
                 {
-                    task.Wait(Settings.WaitToServerResponseTimeout);
+                    completed = task.Wait(Settings.WaitToServerResponseTimeout);
                 }
+                finally
+                {
+                    if (task.IsCompleted)
+                        task.Dispose();
+                }
+            }
+            catch (AggregateException ex)
+            {
+                State.HandleException(ex);
             }
             finally
             {
@@ -128,7 +139,7 @@ namespace PrileRex.Controls.Dialogs.Classic
             }
 
             // Check result
-            if (error == null)
+            if (completed && error == null)
             {
                 // Succeed
                 MessageBox.Show(this, Strings.AccountRecoverSuccessMessage, Strings.AccountRecoverTitle,
