@@ -186,6 +186,21 @@ namespace PrileRex.Tests
         }
 
         [Fact]
+        public void ChangePasswordSlowerThanTheWaitIsNotReportedFailed()
+        {
+            Register();
+            using (var dialog = new ChangePasswordDialog())
+            {
+                Field<TextBox>(dialog, "_ctrTextBoxOldPassword").Text = "secret";
+                Field<TextBox>(dialog, "_ctrTextBoxNewPassword1").Text = "secret2";
+                Field<TextBox>(dialog, "_ctrTextBoxNewPassword2").Text = "secret2";
+                var texts = ClickWithoutWait(dialog, "OnButtonChange_Click");
+                Assert.Contains(Strings.error_server_responce_error, texts);
+                Assert.DoesNotContain(Strings.ChangePasswordFailMessage, texts);
+            }
+        }
+
+        [Fact]
         public void GeneralTabCheckBoxesAreSavedAndShownAfterRestart()
         {
             var home = TestStorage.Use();

@@ -108,6 +108,10 @@ namespace PrileRex.Controls.Dialogs.Classic
                         loader.Dispose();
                 }
             }
+            catch (AggregateException ex)
+            {
+                State.HandleException(ex);
+            }
             finally
             {
                 this.ToggleLoading(_ctrLoadingLabel);
@@ -119,7 +123,7 @@ namespace PrileRex.Controls.Dialogs.Classic
                 Close(DialogResult.OK);
             }
             else
-                MessageBox.Show(this, Strings.ChangePasswordFailMessage, Strings.ChangePassword, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, completed ? Strings.ChangePasswordFailMessage : Strings.error_server_responce_error, Strings.ChangePassword, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void OnButtonCancel_Click(object sender, EventArgs e)
