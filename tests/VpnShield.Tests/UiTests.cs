@@ -234,6 +234,61 @@ namespace PrileRex.Tests
         }
 
         [Fact]
+        public void GeneralTabSaveOrLogOnTaskSlowerThanTheWaitStaysInTheHandler()
+        {
+            TestStorage.Use();
+            using (var tab = new GeneralSettings())
+            {
+                tab.Initialize();
+                var restore = WithoutWaits();
+                try
+                {
+                    Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked ^= true;
+                    Field<CheckBox>(tab, "_ctrCheckBoxStartAuto").Checked ^= true;
+                }
+                finally
+                {
+                    restore();
+                }
+                Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked ^= true;
+                Field<CheckBox>(tab, "_ctrCheckBoxStartAuto").Checked ^= true;
+            }
+        }
+
+        [Fact]
+        public void GeneralTabFailingSaveOrLogOnTaskStaysInTheHandler()
+        {
+            var home = TestStorage.Use();
+            var bin = Directory.CreateDirectory(Path.Combine(home, "failing-bin")).FullName;
+            File.WriteAllText(Path.Combine(bin, "schtasks"), "#!/bin/sh\nexit 1\n"); // a scheduler that refuses every task
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(bin, "schtasks") + "\"").WaitForExit();
+            var settingsFile = Path.Combine(home, "VPN Shield.settings");
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+            using (var tab = new GeneralSettings())
+            {
+                tab.Initialize();
+                var start = Field<CheckBox>(tab, "_ctrCheckBoxStartAuto");
+                start.Checked = false;
+                File.Delete(settingsFile);
+                Directory.CreateDirectory(settingsFile);
+                try
+                {
+                    Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked ^= true;
+                    Directory.Delete(settingsFile);
+                    start.Checked = true;
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("PATH", path);
+                    if (Directory.Exists(settingsFile))
+                        Directory.Delete(settingsFile);
+                }
+                Field<CheckBox>(tab, "_ctrCheckBoxReconnectAuto").Checked ^= true;
+            }
+        }
+
+        [Fact]
         public void AdvancedTabVpnTypeReachesTheProgramsProfiles()
         {
             TestStorage.Use();

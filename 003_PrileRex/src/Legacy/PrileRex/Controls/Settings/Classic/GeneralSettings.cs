@@ -67,7 +67,7 @@ namespace PrileRex.Controls.Settings.Classic
                 try
                 {
                     this.ToggleLoading(true);
-                    using (var task = Task
+                    var task = Task
                         .Factory
                         .StartNew(
                             () =>
@@ -76,12 +76,12 @@ namespace PrileRex.Controls.Settings.Classic
                                 Settings.ReconnectAutomatically = _ctrCheckBoxReconnectAuto.Checked;
                                 Settings.ConnectAutomatically = _ctrCheckBoxConnectAuto.Checked;
                                 Settings.Save();
-                            }))
-                    {
-                        task.Wait(Settings.WaitToTaskTimeout);
-                    }
+                            });
+                    try { task.Wait(Settings.WaitToTaskTimeout); }
+                    finally { if (task.IsCompleted) task.Dispose(); }
                 }
                 catch (VsException ex) { State.HandleException(ex); }
+                catch (AggregateException ex) { State.HandleException(ex); }
                 finally { this.ToggleLoading(false); }
             }
         }
@@ -93,7 +93,7 @@ namespace PrileRex.Controls.Settings.Classic
             try
             {
                 this.ToggleLoading(true);
-                using (var logOnTask = Task
+                var logOnTask = Task
                     .Factory
                     .StartNew(
                         () =>
@@ -109,12 +109,12 @@ namespace PrileRex.Controls.Settings.Classic
                                     task.Remove();
                                 }
                             }
-                        }))
-                {
-                    logOnTask.Wait(Settings.WaitToTaskTimeout);
-                }
+                        });
+                try { logOnTask.Wait(Settings.WaitToTaskTimeout); }
+                finally { if (logOnTask.IsCompleted) logOnTask.Dispose(); }
             }
             catch (VsException ex) { State.HandleException(ex); }
+            catch (AggregateException ex) { State.HandleException(ex); }
             finally { this.ToggleLoading(false); }
         }
 
