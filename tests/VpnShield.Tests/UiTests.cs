@@ -289,6 +289,31 @@ namespace PrileRex.Tests
         }
 
         [Fact]
+        public void AdvancedTabVpnTypeSlowerThanTheWaitStaysInTheHandler()
+        {
+            TestStorage.Use();
+            var settings = VsServicesLocator.GetService<ISettingsService>();
+            var original = settings.DefaultVpnStrategy;
+            var target = original == VpnStrategyUi.PPTP ? VpnStrategyUi.L2TP : VpnStrategyUi.PPTP;
+            using (var tab = new AdvancedSettings())
+            {
+                tab.Initialize();
+                var types = Field<ComboBox>(tab, "_ctrComboBoxVpnTypes");
+                var restore = WithoutWaits();
+                try
+                {
+                    types.SelectedItem = types.Items.Cast<PairRecord>().First(item => Equals(item.Value, target));
+                }
+                finally
+                {
+                    restore();
+                }
+                Assert.True(SpinWait.SpinUntil(() => settings.DefaultVpnStrategy == target, 5000));
+                types.SelectedItem = types.Items.Cast<PairRecord>().First(item => Equals(item.Value, original));
+            }
+        }
+
+        [Fact]
         public void AdvancedTabVpnTypeReachesTheProgramsProfiles()
         {
             TestStorage.Use();

@@ -260,6 +260,10 @@ namespace PrileRex.Controls.Settings.Classic
             {
                 State.HandleException(ex);
             }
+            catch (AggregateException ex)
+            {
+                State.HandleException(ex);
+            }
             finally
             {
                 IsInitialize = true;
@@ -329,6 +333,10 @@ namespace PrileRex.Controls.Settings.Classic
                     {
                         State.HandleException(ex);
                     }
+                    catch (AggregateException ex)
+                    {
+                        State.HandleException(ex);
+                    }
                     finally
                     {
                         this.ToggleLoading(false);
@@ -360,7 +368,7 @@ namespace PrileRex.Controls.Settings.Classic
             {
                 this.ToggleLoading(true);
 
-                using (var task = Task.Factory.StartNew(() =>
+                var task = Task.Factory.StartNew(() =>
                 {
                     // Update entries with current strategy
                     DataManager.UpdateDefaultEntriesStrategy((VpnStrategy) strategy);
@@ -368,12 +376,23 @@ namespace PrileRex.Controls.Settings.Classic
                     // Update settings
                     Settings.DefaultVpnStrategy = (VpnStrategyUi) strategy;
                     Settings.Save();
-                }))
+                });
+
+                try
                 {
                     task.Wait(Settings.WaitToTaskTimeout);
                 }
+                finally
+                {
+                    if (task.IsCompleted)
+                        task.Dispose();
+                }
             }
             catch (VsException ex)
+            {
+                State.HandleException(ex);
+            }
+            catch (AggregateException ex)
             {
                 State.HandleException(ex);
             }
