@@ -11,7 +11,7 @@ namespace PrileRex.Tools.Ui
             if(!source.IsValid())
                 return false;
 
-            var regex = new Regex(@"^[\w|\d|\-|_]+$");
+            var regex = new Regex(@"^[\w\d\-_]+$");
             var match = regex.IsMatch(source);
             return match;
         }
