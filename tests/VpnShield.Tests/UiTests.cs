@@ -236,7 +236,6 @@ namespace PrileRex.Tests
         [Fact]
         public void GeneralTabSaveOrLogOnTaskSlowerThanTheWaitStaysInTheHandler()
         {
-            TestStorage.Use();
             using (var tab = new GeneralSettings())
             {
                 tab.Initialize();
@@ -291,7 +290,6 @@ namespace PrileRex.Tests
         [Fact]
         public void AdvancedTabVpnTypeSlowerThanTheWaitStaysInTheHandler()
         {
-            TestStorage.Use();
             var settings = VsServicesLocator.GetService<ISettingsService>();
             var original = settings.DefaultVpnStrategy;
             var target = original == VpnStrategyUi.PPTP ? VpnStrategyUi.L2TP : VpnStrategyUi.PPTP;
