@@ -432,9 +432,9 @@ namespace PrileRex {
             }
         }
         
-        public static string ErrorCannotDelateVpnTpl {
+        public static string ErrorCannotDeleteVpnTpl {
             get {
-                return ResourceManager.GetString("ErrorCannotDelateVpnTpl", resourceCulture);
+                return ResourceManager.GetString("ErrorCannotDeleteVpnTpl", resourceCulture);
             }
         }
         
@@ -444,9 +444,9 @@ namespace PrileRex {
             }
         }
         
-        public static string ErrorCreateDelateLaunchTask {
+        public static string ErrorCreateDeleteLaunchTask {
             get {
-                return ResourceManager.GetString("ErrorCreateDelateLaunchTask", resourceCulture);
+                return ResourceManager.GetString("ErrorCreateDeleteLaunchTask", resourceCulture);
             }
         }
         
@@ -660,12 +660,6 @@ namespace PrileRex {
             }
         }
         
-        public static string PleaseSigIn {
-            get {
-                return ResourceManager.GetString("PleaseSigIn", resourceCulture);
-            }
-        }
-        
         public static string PleaseSignIn {
             get {
                 return ResourceManager.GetString("PleaseSignIn", resourceCulture);
@@ -684,9 +678,9 @@ namespace PrileRex {
             }
         }
         
-        public static string PrtoductName {
+        public static string ProductName {
             get {
-                return ResourceManager.GetString("PrtoductName", resourceCulture);
+                return ResourceManager.GetString("ProductName", resourceCulture);
             }
         }
         

@@ -192,7 +192,7 @@ namespace PrileRex.Controls.Common
                         {
                             if (!Settings.HasSession && !Data.HasSubscribe)
                             {
-                                UpdateIcon(_ctrNotifyIcon, "IcoAppNoSubscription", Strings.PleaseSigIn,
+                                UpdateIcon(_ctrNotifyIcon, "IcoAppNoSubscription", Strings.PleaseSignIn,
                                     ToolTipIcon.Info);
                                 return;
                             }

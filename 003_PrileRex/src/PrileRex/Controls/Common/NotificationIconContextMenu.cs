@@ -418,7 +418,7 @@ namespace PrileRex.Controls.Common
 			}
 			else
 			{
-				items[12] = new ToolStripMenuItem(Strings.PleaseSigIn, null, OnMenuItemLogIn_Click);
+				items[12] = new ToolStripMenuItem(Strings.PleaseSignIn, null, OnMenuItemLogIn_Click);
 			}
 		}
 

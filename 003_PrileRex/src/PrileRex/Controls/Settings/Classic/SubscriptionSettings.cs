@@ -114,7 +114,7 @@ namespace PrileRex.Controls.Settings.Classic
 			}
 			else
 			{
-				_ctrLabelSubscriptionDetails.Text = Strings.PleaseSigIn;
+				_ctrLabelSubscriptionDetails.Text = Strings.PleaseSignIn;
 				_ctrLabelSignInStatus.Text = Strings.NoSigned;
 				_ctrLabelSignInUser.Text = String.Empty;
 				_ctrButtonFirst.Text = Strings.SignIn;

@@ -11,7 +11,7 @@ namespace PrileRex.Tools.Extensions.PrileRex.Common.Utility
     {
         public static string GetFormatedMessage(this VsException extensible){
             if (extensible.ErrorType == VsErrorType.CreateTask)
-                return Strings.ErrorCreateDelateLaunchTask;
+                return Strings.ErrorCreateDeleteLaunchTask;
 
             string entryName = extensible.EntryName;
             if (entryName.IsNotValid())
@@ -24,7 +24,7 @@ namespace PrileRex.Tools.Extensions.PrileRex.Common.Utility
                 return string.Format(CultureInfo.InvariantCulture, Strings.ErrorCannotCreateVpnTpl, entryName);
 
             if (extensible.ErrorType == VsErrorType.Delate)
-                return string.Format(CultureInfo.InvariantCulture, Strings.ErrorCannotDelateVpnTpl, entryName);
+                return string.Format(CultureInfo.InvariantCulture, Strings.ErrorCannotDeleteVpnTpl, entryName);
 
             if (extensible.ErrorType == VsErrorType.NetConnect)
                 return string.Format(CultureInfo.InvariantCulture, Strings.ErrorCannotConnectVpnTpl, entryName);
