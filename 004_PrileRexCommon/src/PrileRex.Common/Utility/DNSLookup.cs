@@ -32,7 +32,7 @@ namespace PrileRex.Common.Utility
             var result = new List<PingReply>();
             try
             {
-                result = check(Dns.GetHostEntry(host));
+                result = PingAll(Dns.GetHostEntry(host));
             }
             catch (Exception exception)
             {
@@ -44,16 +44,16 @@ namespace PrileRex.Common.Utility
         /// <summary>
         ///     pings the given IPs separately and returns fastest ip address.
         /// </summary>
-        /// <param name="list_of_ips"></param>
+        /// <param name="addresses"></param>
         /// <returns></returns>
-        public static List<PingReply> GetFastestIP(List<string> list_of_ips)
+        public static List<PingReply> GetFastestIP(List<string> addresses)
         {
             bag = new ConcurrentBag<PingReply>();
             cts = new CancellationTokenSource();
             var result = new List<PingReply>();
             try
             {
-                result = check(list_of_ips);
+                result = PingAll(addresses);
             }
             catch (Exception exception)
             {
@@ -73,7 +73,7 @@ namespace PrileRex.Common.Utility
             VsLogger.Information(sb.ToString());
         }
 
-        private static List<PingReply> check(IPHostEntry entry)
+        private static List<PingReply> PingAll(IPHostEntry entry)
         {
             bag = new ConcurrentBag<PingReply>();
             var tasks = new List<Task>();
@@ -107,17 +107,16 @@ namespace PrileRex.Common.Utility
             return bag.ToList();
         }
 
-        private static List<PingReply> check(List<string> list_of_ips)
+        private static List<PingReply> PingAll(List<string> addresses)
         {
             bag = new ConcurrentBag<PingReply>();
             var tasks = new List<Task>();
-            foreach (var ips in list_of_ips)
+            foreach (var address in addresses)
             {
-                var _target = ips;
                 tasks.Add(new Task(() =>
                 {
                     var ping = new Ping();
-                    var reply = ping.Send(_target);
+                    var reply = ping.Send(address);
                     if (reply.Status == IPStatus.Success)
                     {
                         bag.Add(reply);
