@@ -31,16 +31,16 @@ namespace PrileRex.Common.Tools.Services
                     .Where(item => item.FullName.ContainsInvariant("VpnShield"))
                     .Where(assembly => _processedAssemblies.Add(assembly.FullName));
 
-                var attributesAssemblies = processAssemblies
+                var serviceTypesByAssembly = processAssemblies
                     .Select(assembly =>
                         assembly.GetTypes()
                             .Where(item => item.IsClass && !item.IsAbstract)
                             .Where(item => item.GetCustomAttributes(typeof(VsServiceAttribute), true).Length > 0)
                     );
 
-                foreach (var attributes in attributesAssemblies)
+                foreach (var serviceTypes in serviceTypesByAssembly)
                 {
-                    services.AddRange(attributes
+                    services.AddRange(serviceTypes
                         .Select(type => type.GetCustomAttributes(typeof(VsServiceAttribute), true).Cast<VsServiceAttribute>().FirstOrDefault())
                         .Where(instanceAttr => instanceAttr != null));
                 }
