@@ -126,7 +126,6 @@ namespace PrileRex.Common.Models.PrileRexStatApi
 
         public static ConnectionEvent Clone(ConnectionEvent connectionevent)
         {
-            var event_to_clone = new ConnectionEvent();
             return (ConnectionEvent)connectionevent.MemberwiseClone();
         }
     }

@@ -11,8 +11,7 @@ namespace PrileRex.Common.Models.ApiServer.Results
         {
             try
             {
-                var result = new RegionInfo(extensible.RegionName).EnglishName;
-                return result;
+                return new RegionInfo(extensible.RegionName).EnglishName;
             }
             catch (Exception ex)
             {
@@ -25,8 +24,7 @@ namespace PrileRex.Common.Models.ApiServer.Results
         public static string[] GetStrategies(this VpnServer extensible)
         {
             var strategies = extensible.RawStrategies.Split(',');
-            var result = strategies.Select(item => item.Trim()).ToArray();
-            return result;
+            return strategies.Select(item => item.Trim()).ToArray();
         }
     }
 }
