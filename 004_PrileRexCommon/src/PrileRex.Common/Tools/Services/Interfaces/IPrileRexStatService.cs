@@ -5,6 +5,6 @@ namespace PrileRex.Common.Tools.Services.Interfaces
 {
     public interface IPrileRexStatService
     {
-        void ReportConnectionEvent(ConnectionEvent ce);
+        void ReportConnectionEvent(ConnectionEvent connectionEvent);
     }
 }
