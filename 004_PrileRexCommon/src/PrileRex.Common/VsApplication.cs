@@ -62,16 +62,16 @@ namespace PrileRex.Common
             {
                 if (_machineId.IsNotValid())
                 {
-                    var tempId = new List<object>();
+                    var idParts = new List<object>();
 
                     // From VolumeSerialNumber get serial number for disk
-                    VsWmi.Execute(tempId, "SELECT VolumeSerialNumber FROM Win32_LogicalDisk WHERE DeviceID = 'C:'", "VolumeSerialNumber");
+                    VsWmi.Execute(idParts, "SELECT VolumeSerialNumber FROM Win32_LogicalDisk WHERE DeviceID = 'C:'", "VolumeSerialNumber");
 
                     // From SerialNumber and Product get serial number for mothther board.
-                    VsWmi.Execute(tempId, "SELECT SerialNumber, Product FROM Win32_BaseBoard", "SerialNumber", "Product");
+                    VsWmi.Execute(idParts, "SELECT SerialNumber, Product FROM Win32_BaseBoard", "SerialNumber", "Product");
 
                     // Merge
-                    _machineId = string.Join("-", tempId.ToArray());
+                    _machineId = string.Join("-", idParts.ToArray());
                 }
 
                 return _machineId;
