@@ -240,9 +240,8 @@ namespace PrileRex.Tools.Services
         {
             get
             {
-                var result = Path.Combine(VsApplication.StorageDir,
+                return Path.Combine(VsApplication.StorageDir,
                     string.Format(CultureInfo.InvariantCulture, "{0}.statistics", "VPN Shield"));
-                return result;
             }
         }
 

@@ -12,8 +12,7 @@ namespace PrileRex.Tools.Ui
             var pixel = NativeMethods.GetPixel(dc, x, y);
             NativeMethods.ReleaseDC(IntPtr.Zero, dc);
 
-            var color = Color.FromArgb((int)(pixel & 0x000000FF), (int)(pixel & 0x0000FF00) >> 8, (int)(pixel & 0x00FF0000) >> 16);
-            return color;
+            return Color.FromArgb((int)(pixel & 0x000000FF), (int)(pixel & 0x0000FF00) >> 8, (int)(pixel & 0x00FF0000) >> 16);
         }
     }
 }

@@ -12,8 +12,7 @@ namespace PrileRex.Tools.Ui
                 return false;
 
             var regex = new Regex(@"^[\w\d\-_]+$");
-            var match = regex.IsMatch(source);
-            return match;
+            return regex.IsMatch(source);
         }
 
         public static bool IsValidPassword(string source)
@@ -22,8 +21,7 @@ namespace PrileRex.Tools.Ui
                 return false;
 
             var regex = new Regex(@"^.{5,}$");
-            var match = regex.IsMatch(source);
-            return match;
+            return regex.IsMatch(source);
         }
 
         public static bool IsValidEmail(string source, bool required = false)
