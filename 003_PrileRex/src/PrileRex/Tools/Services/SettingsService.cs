@@ -18,7 +18,6 @@ using VpnEntry = PrileRex.Common.Entries.VpnEntry;
 using VpnEntries = PrileRex.Common.Entries.VpnEntries;
 using VpnServer = PrileRex.Common.Models.ApiServer.Results.VpnServer;
 using VpnServerExt = PrileRex.Common.Models.ApiServer.Results.VpnServerExt;
-using VpnLoggerLevel = PrileRex.Common.Tools.Wel.VsLoggerLevel;
 using VpnStrategy = PrileRex.Common.Entries.Enums.VpnStrategy;
 using VpnStrategyUi = PrileRex.Common.Entries.Enums.VpnStrategyUi;
 using ApplicationLogOnTask = VpnShield.TaskScheduler.ApplicationLogOnTask;
@@ -37,27 +36,27 @@ namespace PrileRex.Tools.Services
         {
             add
             {
-                var receiver = _OnPropertyChanged;
-                EventHandler<PropertyChangedEventArgs> comparand, value2;
+                var current = _OnPropertyChanged;
+                EventHandler<PropertyChangedEventArgs> comparand, updated;
                 do
                 {
-                    comparand = receiver;
-                    value2 = (EventHandler<PropertyChangedEventArgs>) Delegate.Combine((Delegate) comparand, (Delegate) value);
-                    receiver = Interlocked.CompareExchange(ref _OnPropertyChanged, value2, comparand);
+                    comparand = current;
+                    updated = (EventHandler<PropertyChangedEventArgs>) Delegate.Combine(comparand, value);
+                    current = Interlocked.CompareExchange(ref _OnPropertyChanged, updated, comparand);
                 }
-                while (receiver != comparand);
+                while (current != comparand);
             }
             remove
             {
-                var receiver = _OnPropertyChanged;
-                EventHandler<PropertyChangedEventArgs> comparand, value2;
+                var current = _OnPropertyChanged;
+                EventHandler<PropertyChangedEventArgs> comparand, updated;
                 do
                 {
-                    comparand = receiver;
-                    value2 = (EventHandler<PropertyChangedEventArgs>) Delegate.Remove((Delegate) comparand, (Delegate) value);
-                    receiver = Interlocked.CompareExchange(ref _OnPropertyChanged, value2, comparand);
+                    comparand = current;
+                    updated = (EventHandler<PropertyChangedEventArgs>) Delegate.Remove(comparand, value);
+                    current = Interlocked.CompareExchange(ref _OnPropertyChanged, updated, comparand);
                 }
-                while (receiver != comparand);
+                while (current != comparand);
             }
         }
 
@@ -136,7 +135,7 @@ namespace PrileRex.Tools.Services
         {
         }
 
-        public VpnLoggerLevel LoggerLevel
+        public VsLoggerLevel LoggerLevel
         {
             get { return Raw.LoggerLevel; }
         }
@@ -348,7 +347,7 @@ namespace PrileRex.Tools.Services
             if(Raw.CreatedVpnProfileIds.Count == 0)
                 return new Guid[0];
 
-            return Raw.CreatedVpnProfileIds.Cast<Guid>().ToArray();
+            return Raw.CreatedVpnProfileIds.ToArray();
         }
 
         public bool IsDefinedVpn(Guid entryId)

@@ -21,25 +21,25 @@ namespace PrileRex.Tools.Services
         {
             add
             {
-                var threadSafeState = _OnStateChanged;
-                EventHandler<VpnConnectionStateChangedArgs> comparand, value2;
+                var current = _OnStateChanged;
+                EventHandler<VpnConnectionStateChangedArgs> comparand, updated;
                 do
                 {
-                    comparand = threadSafeState;
-                    value2 = (EventHandler<VpnConnectionStateChangedArgs>)Delegate.Combine(comparand, value);
-                    threadSafeState = System.Threading.Interlocked.CompareExchange(ref _OnStateChanged, value2, comparand);
-                } while(threadSafeState != comparand);
+                    comparand = current;
+                    updated = (EventHandler<VpnConnectionStateChangedArgs>)Delegate.Combine(comparand, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref _OnStateChanged, updated, comparand);
+                } while(current != comparand);
             }
             remove
             {
-                var threadSafeState = _OnStateChanged;
-                EventHandler<VpnConnectionStateChangedArgs> comparand, value2;
+                var current = _OnStateChanged;
+                EventHandler<VpnConnectionStateChangedArgs> comparand, updated;
                 do
                 {
-                    comparand = threadSafeState;
-                    value2 = (EventHandler<VpnConnectionStateChangedArgs>)Delegate.Remove(comparand, value);
-                    threadSafeState = System.Threading.Interlocked.CompareExchange(ref _OnStateChanged, value2, comparand);
-                } while(threadSafeState != comparand);
+                    comparand = current;
+                    updated = (EventHandler<VpnConnectionStateChangedArgs>)Delegate.Remove(comparand, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref _OnStateChanged, updated, comparand);
+                } while(current != comparand);
             }
         }
 

@@ -35,25 +35,25 @@ namespace PrileRex.Tools.Services
         {
             add
             {
-                var receiver = _OnLanStateChanged;
-                EventHandler<NetworkAvailabilityEventArgs> comparand, value2;
+                var current = _OnLanStateChanged;
+                EventHandler<NetworkAvailabilityEventArgs> comparand, updated;
                 do
                 {
-                    comparand = receiver;
-                    value2 = (EventHandler<NetworkAvailabilityEventArgs>)Delegate.Combine(comparand, value);
-                    receiver = Interlocked.CompareExchange(ref _OnLanStateChanged, value2, comparand);
-                } while (receiver != comparand);
+                    comparand = current;
+                    updated = (EventHandler<NetworkAvailabilityEventArgs>)Delegate.Combine(comparand, value);
+                    current = Interlocked.CompareExchange(ref _OnLanStateChanged, updated, comparand);
+                } while (current != comparand);
             }
             remove
             {
-                var receiver = _OnLanStateChanged;
-                EventHandler<NetworkAvailabilityEventArgs> comparand, value2;
+                var current = _OnLanStateChanged;
+                EventHandler<NetworkAvailabilityEventArgs> comparand, updated;
                 do
                 {
-                    comparand = receiver;
-                    value2 = (EventHandler<NetworkAvailabilityEventArgs>)Delegate.Remove(comparand, value);
-                    receiver = Interlocked.CompareExchange(ref _OnLanStateChanged, value2, comparand);
-                } while (receiver != comparand);
+                    comparand = current;
+                    updated = (EventHandler<NetworkAvailabilityEventArgs>)Delegate.Remove(comparand, value);
+                    current = Interlocked.CompareExchange(ref _OnLanStateChanged, updated, comparand);
+                } while (current != comparand);
             }
         }
 
@@ -80,25 +80,25 @@ namespace PrileRex.Tools.Services
         {
             add
             {
-                var threadSafeState = _OnWlanStateChanged;
-                EventHandler<WlanConnectionStateChangedArgs> comparand, value2;
+                var current = _OnWlanStateChanged;
+                EventHandler<WlanConnectionStateChangedArgs> comparand, updated;
                 do
                 {
-                    comparand = threadSafeState;
-                    value2 = (EventHandler<WlanConnectionStateChangedArgs>)Delegate.Combine(comparand, value);
-                    threadSafeState = Interlocked.CompareExchange(ref _OnWlanStateChanged, value2, comparand);
-                } while(threadSafeState != comparand);
+                    comparand = current;
+                    updated = (EventHandler<WlanConnectionStateChangedArgs>)Delegate.Combine(comparand, value);
+                    current = Interlocked.CompareExchange(ref _OnWlanStateChanged, updated, comparand);
+                } while(current != comparand);
             }
             remove
             {
-                var threadSafeState = _OnWlanStateChanged;
-                EventHandler<WlanConnectionStateChangedArgs> comparand, value2;
+                var current = _OnWlanStateChanged;
+                EventHandler<WlanConnectionStateChangedArgs> comparand, updated;
                 do
                 {
-                    comparand = threadSafeState;
-                    value2 = (EventHandler<WlanConnectionStateChangedArgs>)Delegate.Remove(comparand, value);
-                    threadSafeState = Interlocked.CompareExchange(ref _OnWlanStateChanged, value2, comparand);
-                } while(threadSafeState != comparand);
+                    comparand = current;
+                    updated = (EventHandler<WlanConnectionStateChangedArgs>)Delegate.Remove(comparand, value);
+                    current = Interlocked.CompareExchange(ref _OnWlanStateChanged, updated, comparand);
+                } while(current != comparand);
             }
         }
 
