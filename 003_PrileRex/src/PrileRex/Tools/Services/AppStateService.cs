@@ -296,8 +296,8 @@ namespace PrileRex.Tools.Services
                     // Track VPN connection dropped
                     if (args.Entry != null)
                     {
-                        var lVpnDurationTime = (long)args.Entry.ConnectionDuration.TotalSeconds;
-                        Client.SetCustomMetric(1, lVpnDurationTime);
+                        var durationSec = (long)args.Entry.ConnectionDuration.TotalSeconds;
+                        Client.SetCustomMetric(1, durationSec);
                         Client.SetCustomDimension(Analytics.CustomDimensions.VPN_SERVER_CODE, args.Entry.Address);
                         Client.SetCustomDimension(Analytics.CustomDimensions.CONNECTION_PROTOCOL, args.Entry.Strategy.ToString());
                     }

@@ -200,7 +200,7 @@ namespace PrileRex.Tools.Services
 
                 VsLogger.Debug("Begin creating new VPN profile - \"{0}\".", entryName);
 
-                Profile subscribe = Data.GetSubscribeProfile();
+                Profile profile = Data.GetSubscribeProfile();
                 entry = new VpnEntry
                 {
                     Name = entryName,
@@ -209,9 +209,9 @@ namespace PrileRex.Tools.Services
                     Device = new VpnDevice(Settings.DefaultVpnStrategyNative),
                     Credential = new VpnCredential
                     {
-                        UserName = subscribe.Login,
-                        Password = subscribe.Password,
-                        SharedSecret = subscribe.SharedSecret,
+                        UserName = profile.Login,
+                        Password = profile.Password,
+                        SharedSecret = profile.SharedSecret,
                     },
                 };
 
@@ -467,8 +467,8 @@ namespace PrileRex.Tools.Services
             }
 
 
-            Profile subscribe = Data.GetSubscribeProfile();
-            if (subscribe == null)
+            Profile profile = Data.GetSubscribeProfile();
+            if (profile == null)
             {
                 return;
             }
@@ -480,9 +480,9 @@ namespace PrileRex.Tools.Services
                     ProcessingEntries.Lock(entry.Id, ProcessingEntryType.UpdateEntryConfiguration);
                     entry.Credential = new VpnCredential
                     {
-                        UserName = subscribe.Login,
-                        Password = subscribe.Password,
-                        SharedSecret = subscribe.SharedSecret,
+                        UserName = profile.Login,
+                        Password = profile.Password,
+                        SharedSecret = profile.SharedSecret,
                     };
                     entry.UpdateCacheCredentials();
                 }

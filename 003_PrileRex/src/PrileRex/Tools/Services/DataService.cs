@@ -81,11 +81,11 @@ namespace PrileRex.Tools.Services
               if (_isNetworkAvailable == null || (DateTime.UtcNow - _isNetworkAvailable.Item1).TotalSeconds > 5)
               {
                 _isNetworkAvailable = null;
-                int netWorkType;
-                if (NativeMethods.InternetGetConnectedState(out netWorkType, 0)
-                    && ((netWorkType & 2) == 2
-                        || (netWorkType & 1) == 1
-                        || (netWorkType & 64) == 64))
+                int connectionFlags;
+                if (NativeMethods.InternetGetConnectedState(out connectionFlags, 0)
+                    && ((connectionFlags & 2) == 2
+                        || (connectionFlags & 1) == 1
+                        || (connectionFlags & 64) == 64))
                 {
                   var hasAvailable = NetworkInterface.GetAllNetworkInterfaces()
                       .Where(item => item.OperationalStatus == OperationalStatus.Up)
