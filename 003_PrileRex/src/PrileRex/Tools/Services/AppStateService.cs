@@ -466,7 +466,7 @@ namespace PrileRex.Tools.Services
             // do not block thread, because:
             // if required, windows (or network) destroy opened sockets on sleep, resume mode
             // timeout exception will occurred
-            DataManager.TryConnectEntry(activeEntry.Id, false, default(int), 1000);
+            DataManager.TryConnectEntry(activeEntry.Id, false, 0, 1000);
         }
 
         /// <summary>

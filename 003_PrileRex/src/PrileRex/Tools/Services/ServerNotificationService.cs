@@ -150,7 +150,7 @@ namespace PrileRex.Tools.Services
                 FireServerNotification(message);
             }
 
-            if (!response.Data.ProfileHash.Equals(hashBeforeCall) && ResetSubcsriptionData())
+            if (!response.Data.ProfileHash.Equals(hashBeforeCall) && ResetSubscriptionData())
             {
                 PrileRex.Properties.Settings.Default.ProfileHash = response.Data.ProfileHash;
                 PrileRex.Properties.Settings.Default.Save();
@@ -159,7 +159,7 @@ namespace PrileRex.Tools.Services
             }
         }
 
-        private bool ResetSubcsriptionData()
+        private bool ResetSubscriptionData()
         {
             if (IsMachineSuspend || !Settings.HasSession || !Data.IsNetworkAvailable)
                 return false;
