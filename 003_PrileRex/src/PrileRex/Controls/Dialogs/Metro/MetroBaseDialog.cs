@@ -13,7 +13,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         private ISettingsService _settings;
         private IDataManagerService _dataManager;
         private IAppStateService _appState;
-        private IVpnShieldApiService _vpnShieldApi;
+        private IPrileRexApiService _prileRexApi;
         private IContainer components;
 
         protected IDataService Data => _data ?? (_data = VsServicesLocator.GetService<IDataService>());
@@ -24,7 +24,7 @@ namespace PrileRex.Controls.Dialogs.Metro
 
         protected IAppStateService State => _appState ?? (_appState = VsServicesLocator.GetService<IAppStateService>());
 
-        protected IVpnShieldApiService VpnShieldApi => _vpnShieldApi ?? (_vpnShieldApi = VsServicesLocator.GetService<IVpnShieldApiService>());
+        protected IPrileRexApiService PrileRexApi => _prileRexApi ?? (_prileRexApi = VsServicesLocator.GetService<IPrileRexApiService>());
 
         protected void Close(DialogResult result)
         {

@@ -95,7 +95,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                 var task = Task.Factory.StartNew(state =>
                 {
                     var sources = (string[])state;
-                    VpnShieldApi.ChangePassword(sources[0], sources[1], ref error);
+                    PrileRexApi.ChangePassword(sources[0], sources[1], ref error);
                 },
                 new string[] { OldPassword, NewPassword1 });
                 completed = await Task.WhenAny(task, Task.Delay(Settings.WaitToServerResponseTimeout)) == task && !task.IsFaulted;

@@ -104,7 +104,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                     _ctrButtonSubmit.Enabled = false;
                 }));
 
-                var task = Task.Factory.StartNew((state) => VpnShieldApi.RecoverPassword((string)state, ref error), _ctrTextBoxEmail.Text);
+                var task = Task.Factory.StartNew((state) => PrileRexApi.RecoverPassword((string)state, ref error), _ctrTextBoxEmail.Text);
                 completed = await Task.WhenAny(task, Task.Delay(Settings.WaitToServerResponseTimeout)) == task && !task.IsFaulted;
                 if (task.IsCompleted)
                 {

@@ -178,9 +178,9 @@ namespace PrileRex.Controls.Settings.Metro
       {
         Task.Run(() =>
         {
-          if (int.Parse(VpnShieldApi.CheckUpdates().IsApdateAvailable) == 1)
+          if (int.Parse(PrileRexApi.CheckUpdates().IsApdateAvailable) == 1)
           {
-            using (var updateFrm = new MetroUpdateDialog(VpnShieldApi.CheckUpdates()))
+            using (var updateFrm = new MetroUpdateDialog(PrileRexApi.CheckUpdates()))
             {
               Invoke(new MethodInvoker(() => updateFrm.ShowDialog()));
             }
@@ -221,8 +221,8 @@ namespace PrileRex.Controls.Settings.Metro
       // Connecting to events
       SignInChangePassButton.Click += SignInAccDetailsButton_Click;
       SignOutSignUpButton.Click += SignOutSignUpButton_Click;
-      VpnShieldApi.OnUserLogIn += Api_OnUserLogInOut;
-      VpnShieldApi.OnUserLogOut += Api_OnUserLogInOut;
+      PrileRexApi.OnUserLogIn += Api_OnUserLogInOut;
+      PrileRexApi.OnUserLogOut += Api_OnUserLogInOut;
       DataManager.OnBeginWorkAction += OnBeginWorkAction;
       DataManager.OnEndWorkAction += OnEndWorkAction;
 
@@ -245,8 +245,8 @@ namespace PrileRex.Controls.Settings.Metro
       // Disconnecting from events
       SignInChangePassButton.Click -= SignInAccDetailsButton_Click;
       SignOutSignUpButton.Click -= SignOutSignUpButton_Click;
-      VpnShieldApi.OnUserLogIn -= Api_OnUserLogInOut;
-      VpnShieldApi.OnUserLogOut -= Api_OnUserLogInOut;
+      PrileRexApi.OnUserLogIn -= Api_OnUserLogInOut;
+      PrileRexApi.OnUserLogOut -= Api_OnUserLogInOut;
       DataManager.OnBeginWorkAction -= OnBeginWorkAction;
       DataManager.OnEndWorkAction -= OnEndWorkAction;
     }
@@ -346,7 +346,7 @@ namespace PrileRex.Controls.Settings.Metro
         {
           this.ToggleLoading(true);
 
-          var logOut = new Action(() => VpnShieldApi.Logout(ref message));
+          var logOut = new Action(() => PrileRexApi.Logout(ref message));
           var t = Task.Factory.StartNew(logOut);
           try
           {
@@ -451,7 +451,7 @@ namespace PrileRex.Controls.Settings.Metro
     {
         if (Settings.HasSession)
         {
-            string url = VpnShieldApi.GetLinkLogin().LinkLogin;
+            string url = PrileRexApi.GetLinkLogin().LinkLogin;
                 Process.Start(url);
                 return;
         }
