@@ -60,7 +60,7 @@ namespace PrileRex.Controls.Settings.Metro
 		/// </summary>
 		public void Localize()
 		{
-			this._ctrCheckBoxStartAuto.Text = Strings.LaunchVpnShieldTaskDescription;
+			this._ctrCheckBoxStartAuto.Text = Strings.LaunchPrileRexTaskDescription;
 			this._ctrCheckBoxReconnectAuto.Text = Strings.ReconnectAutomatically;
 			this._ctrCheckBoxConnectAuto.Text = Strings.ConnectAutomatically;
 			this._ctrLabel1.Text = Strings.RecommendHelp;

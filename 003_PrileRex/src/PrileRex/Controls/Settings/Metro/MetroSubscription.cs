@@ -3,7 +3,7 @@ namespace PrileRex.Controls.Settings.Metro
   using System;
   using System.Windows.Forms;
   using CSharpAnalytics.AutoMeasurement;
-  using Tools.Extensions.VpnShield.Common.Subscription;
+  using Tools.Extensions.PrileRex.Common.Subscription;
   using System.Diagnostics;
   using System.Globalization;
   using Common.Tools.WinStore;
@@ -110,8 +110,8 @@ namespace PrileRex.Controls.Settings.Metro
           return;
         }
 
-        _ctrLabelSubscriptionHelp1_2.Text = Strings.InstallVpnShieldSubscriptionDescription;
-        _ctrButtonInstallOpen.Text = WinStoreApp.IsInstalled ? Strings.OpenVpnShieldSubscription : Strings.InstallVpnShieldSubscription;
+        _ctrLabelSubscriptionHelp1_2.Text = Strings.InstallPrileRexSubscriptionDescription;
+        _ctrButtonInstallOpen.Text = WinStoreApp.IsInstalled ? Strings.OpenPrileRexSubscription : Strings.InstallPrileRexSubscription;
       }
       else
       {
