@@ -21,7 +21,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         private MetroFramework.Controls.MetroButton _ctrButtonSupportDownload;
         private MetroFramework.Controls.MetroButton _ctrButtonCancel;
         private Label _ctLabelBody;
-        private BlockingCollection<string> corr = new BlockingCollection<string>(1);
+        private BlockingCollection<string> _chosenLink = new BlockingCollection<string>(1);
         private CheckUpdateResponseData _updInfo;
         private MetroFramework.Controls.MetroProgressSpinner _ctrLoadingLabel;
 
@@ -33,7 +33,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             Localize();
             Task.Run(() =>
             {
-                GetCorrectString();
+                FindWorkingLink();
             });
         }
 
@@ -51,7 +51,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                     {
                         Task.Run(() =>
                         {
-                            GetCorrectString();
+                            FindWorkingLink();
                         });
                     }
                     else
@@ -93,7 +93,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                 RightToLeftLayout = true;
             }
         }
-        private void GetCorrectString()
+        private void FindWorkingLink()
         {
             Thread.Sleep(1000);
             List<Task> tasks = new List<Task>();
@@ -101,7 +101,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             {
                 tasks.Add(Task.Factory.StartNew(() =>
                 {
-                    if (Linkchecker(item.UrlToUpdate) && corr.TryAdd(item.UrlToUpdate))
+                    if (IsWorkingLink(item.UrlToUpdate) && _chosenLink.TryAdd(item.UrlToUpdate))
                     {
                         try
                         {
@@ -126,7 +126,7 @@ namespace PrileRex.Controls.Dialogs.Metro
 
             Task.WaitAll(tasks.ToArray(), 5000);
             // fills the one slot, so a link that answers later no longer replaces the support view
-            if (corr.TryAdd(String.Empty))
+            if (_chosenLink.TryAdd(String.Empty))
             {
                 try
                 {
@@ -153,7 +153,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                 && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
         }
 
-        private bool Linkchecker(string url)
+        private bool IsWorkingLink(string url)
         {
             HttpWebResponse response = null;
             Uri uri;
@@ -185,7 +185,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             }
         }
 
-        private void OnButtonChange_Click(object sender, EventArgs e)
+        private void OnButtonSupportDownload_Click(object sender, EventArgs e)
         {
             if(_ctrButtonSupportDownload.Tag == "support")
             {
@@ -194,7 +194,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             if (_ctrButtonSupportDownload.Tag == "update")
             {
                 Uri uri;
-                if (TryGetWebUri(corr.ToArray().GetValue(0).ToString(), out uri))
+                if (TryGetWebUri(_chosenLink.ToArray().GetValue(0).ToString(), out uri))
                 {
                     Process.Start(uri.AbsoluteUri);
                 }
@@ -241,7 +241,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             this._ctrButtonSupportDownload.Text = "support/download";
             this._ctrButtonSupportDownload.UseSelectable = true;
             this._ctrButtonSupportDownload.Visible = false;
-            this._ctrButtonSupportDownload.Click += new System.EventHandler(this.OnButtonChange_Click);
+            this._ctrButtonSupportDownload.Click += new System.EventHandler(this.OnButtonSupportDownload_Click);
             // 
             // _ctrButtonCancel
             // 
