@@ -71,13 +71,13 @@ namespace PrileRex.Controls.Dialogs.Metro
 
         private void OnTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13 && _ctrButtonChange.Enabled)
+            if (e.KeyChar == (char)Keys.Enter && _ctrButtonChange.Enabled)
             {
                 OnButtonChange_Click(_ctrButtonChange, EventArgs.Empty);
                 return;
             }
 
-            if (e.KeyChar != 27)
+            if (e.KeyChar != (char)Keys.Escape)
                 return;
 
             OnButtonCancel_Click(_ctrButtonCancel, EventArgs.Empty);
@@ -94,8 +94,8 @@ namespace PrileRex.Controls.Dialogs.Metro
 
                 var task = Task.Factory.StartNew(state =>
                 {
-                    var sources = (string[])state;
-                    PrileRexApi.ChangePassword(sources[0], sources[1], ref error);
+                    var passwords = (string[])state;
+                    PrileRexApi.ChangePassword(passwords[0], passwords[1], ref error);
                 },
                 new string[] { OldPassword, NewPassword1 });
                 completed = await Task.WhenAny(task, Task.Delay(Settings.WaitToServerResponseTimeout)) == task && !task.IsFaulted;

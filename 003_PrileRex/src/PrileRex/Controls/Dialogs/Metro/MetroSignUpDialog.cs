@@ -165,7 +165,7 @@ namespace PrileRex.Controls.Dialogs.Metro
             {
                 OnButtonRegister_Click(_ctrButtonRegister, EventArgs.Empty);
             }
-            else if (e.KeyChar == 0x1B) // Escape
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 OnButtonCancel_Click(_ctrButtonCancel, EventArgs.Empty);
             }
@@ -188,8 +188,8 @@ namespace PrileRex.Controls.Dialogs.Metro
                 Task task = Task.Factory.StartNew(
                     state =>
                     {
-                        var tmp = (string[]) state;
-                        PrileRexApi.Register(tmp[0], tmp[1], tmp[2], ref error);
+                        var fields = (string[]) state;
+                        PrileRexApi.Register(fields[0], fields[1], fields[2], ref error);
                     },
                     new[] {UserName, Password1, Email});
 
