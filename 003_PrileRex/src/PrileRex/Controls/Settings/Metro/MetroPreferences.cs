@@ -31,7 +31,7 @@ namespace PrileRex.Controls.Settings.Metro
 	{
 		#region Fields
 
-		private bool _someEntrConnectingOrDisconnecting = false;
+		private bool _someEntryConnectingOrDisconnecting = false;
 
 		private ManualResetEvent waiter = new ManualResetEvent(false);
 
@@ -294,12 +294,12 @@ namespace PrileRex.Controls.Settings.Metro
 			switch (args.Type)
 			{
 				case WorkActionType.Connect:
-					this._someEntrConnectingOrDisconnecting = true;
+					this._someEntryConnectingOrDisconnecting = true;
 					this.waiter.Reset();
 					break;
 				case WorkActionType.Disconnect:
 					this.waiter.Reset();
-					this._someEntrConnectingOrDisconnecting = true;
+					this._someEntryConnectingOrDisconnecting = true;
 					break;
 			}
 		}
@@ -318,11 +318,11 @@ namespace PrileRex.Controls.Settings.Metro
 			switch (args.Type)
 			{
 				case WorkActionType.Connected:
-					this._someEntrConnectingOrDisconnecting = false;
+					this._someEntryConnectingOrDisconnecting = false;
 					this.waiter.Set();
 					break;
 				case WorkActionType.Disconnected:
-					this._someEntrConnectingOrDisconnecting = false;
+					this._someEntryConnectingOrDisconnecting = false;
 					this.waiter.Set();
 					break;
 			}
@@ -521,8 +521,8 @@ namespace PrileRex.Controls.Settings.Metro
 					{
 						try
 						{
-							Guid tmpEntryId = entry.Id;
-							Action action = () => { DataManager.TryDisconnectEntry(tmpEntryId, 1000); };
+							Guid customEntryId = entry.Id;
+							Action action = () => { DataManager.TryDisconnectEntry(customEntryId, 1000); };
 
 							using (var task = Task.Factory.StartNew(action))
 							{
@@ -612,7 +612,7 @@ namespace PrileRex.Controls.Settings.Metro
 					this._customVPNTask = Task.Run(
 						() =>
 						{
-							if (this._someEntrConnectingOrDisconnecting)
+							if (this._someEntryConnectingOrDisconnecting)
 							{
 								this.waiter.WaitOne();
 							}
@@ -713,7 +713,7 @@ namespace PrileRex.Controls.Settings.Metro
 				ToggleLoading();
 				Action action = () =>
 					{
-						if (this._someEntrConnectingOrDisconnecting)
+						if (this._someEntryConnectingOrDisconnecting)
 						{
 							this.waiter.WaitOne();
 						}

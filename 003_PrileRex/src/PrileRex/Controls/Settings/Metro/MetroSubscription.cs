@@ -28,7 +28,7 @@ namespace PrileRex.Controls.Settings.Metro
     /// <summary>
     ///   Some entry is connecting or disconnecting
     /// </summary>
-    private bool _someEntrConnectingOrDisconnecting;
+    private bool _someEntryConnectingOrDisconnecting;
 
     /// <summary>
     ///   Instance of WinStoreApplicationWrapper
@@ -275,7 +275,7 @@ namespace PrileRex.Controls.Settings.Metro
       {
         case WorkActionType.Connect:
         case WorkActionType.Disconnect:
-          _someEntrConnectingOrDisconnecting = true;
+          _someEntryConnectingOrDisconnecting = true;
           break;
       }
     }
@@ -295,7 +295,7 @@ namespace PrileRex.Controls.Settings.Metro
       {
         case WorkActionType.ConnectFinish:
         case WorkActionType.DisconnectFinish:
-          _someEntrConnectingOrDisconnecting = false;
+          _someEntryConnectingOrDisconnecting = false;
           break;
       }
     }
@@ -333,7 +333,7 @@ namespace PrileRex.Controls.Settings.Metro
     /// </param>
     private void SignOutSignUpButton_Click(object sender, EventArgs e)
     {
-      if (_someEntrConnectingOrDisconnecting)
+      if (_someEntryConnectingOrDisconnecting)
       {
         return;
       }
@@ -414,7 +414,7 @@ namespace PrileRex.Controls.Settings.Metro
     /// </param>
     private void SignInAccDetailsButton_Click(object sender, EventArgs e)
     {
-      if (_someEntrConnectingOrDisconnecting)
+      if (_someEntryConnectingOrDisconnecting)
       {
         return;
       }
