@@ -33,7 +33,7 @@ namespace PrileRex.Controls.Settings.Metro
 
         private const int DISTANCE_BETWEEN_KEYBOARD_AND_FIELD = 6;
         private readonly VirtualkeyboardManager _keyboardManager = new VirtualkeyboardManager();
-	    private int _startPositonPanel2;
+	    private int _startPositionPanel2;
 	    private MetroTextBox focusedTextBox;
 	    private System.Threading.Timer timerForKeyboard;
 
@@ -67,7 +67,7 @@ namespace PrileRex.Controls.Settings.Metro
 		public MetroSupport()
 		{
 			InitializeComponent();
-		    _startPositonPanel2 = metroPanel2.Location.Y;
+		    _startPositionPanel2 = metroPanel2.Location.Y;
 			Localize();
 		}
 
@@ -147,7 +147,7 @@ namespace PrileRex.Controls.Settings.Metro
             Visible = false;
             focusedTextBox = null;
             
-            metroPanel2.Location = new Point(metroPanel2.Location.X, _startPositonPanel2);
+            metroPanel2.Location = new Point(metroPanel2.Location.X, _startPositionPanel2);
             timerForKeyboard = null;
             VirtualkeyboardManager.HideKeyboard();
 
@@ -206,21 +206,21 @@ namespace PrileRex.Controls.Settings.Metro
                     var pixelInt = pixel.ToArgb();
                     if (!pixelInt.Equals(Color.Black.ToArgb()))
                     {
-                        metroPanel2.Location = new Point(metroPanel2.Location.X, _startPositonPanel2);
+                        metroPanel2.Location = new Point(metroPanel2.Location.X, _startPositionPanel2);
                         return;
                     }
                 }
-                var p = focusedTextBox.PointToScreen(Point.Empty).Y + focusedTextBox.Height + DISTANCE_BETWEEN_KEYBOARD_AND_FIELD;
-                var y = rect.Top;
-                var r = metroPanel2.Location.Y - ( p - y);
-                if (p > y)
+                var fieldBottom = focusedTextBox.PointToScreen(Point.Empty).Y + focusedTextBox.Height + DISTANCE_BETWEEN_KEYBOARD_AND_FIELD;
+                var keyboardTop = rect.Top;
+                var panelY = metroPanel2.Location.Y - ( fieldBottom - keyboardTop);
+                if (fieldBottom > keyboardTop)
                 {
-                    metroPanel2.Location = new Point(metroPanel2.Location.X, r);
+                    metroPanel2.Location = new Point(metroPanel2.Location.X, panelY);
                     return;
                 }
-                if (r < _startPositonPanel2)
+                if (panelY < _startPositionPanel2)
                 {
-                    metroPanel2.Location = new Point(metroPanel2.Location.X, r);
+                    metroPanel2.Location = new Point(metroPanel2.Location.X, panelY);
                 }
 
                 
