@@ -116,7 +116,7 @@ namespace PrileRex.Controls.Dialogs.Metro
         private void OnTextBox_KeyPress(Object sender, KeyPressEventArgs e)
         {
             const char KeyCode_Enter = '\r';
-            const char KeyCode_Esc = (char)27;
+            const char KeyCode_Esc = (char)Keys.Escape;
 
             if (e.KeyChar == KeyCode_Enter && _ctrButtonSignIn.Enabled)
             {
