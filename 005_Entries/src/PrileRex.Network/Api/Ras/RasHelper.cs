@@ -10,15 +10,15 @@ namespace PrileRex.Network.Api.Ras
         /// <summary>
         /// Makes the exception for a RAS error code.
         /// </summary>
-        public static VsException TryCreateException(int errorCode)
+        public static VsException CreateException(int errorCode)
         {
-            return TryCreateException(errorCode, VsErrorType.Unknown, Guid.Empty, null);
+            return CreateException(errorCode, VsErrorType.Unknown, Guid.Empty, null);
         }
 
         /// <summary>
         /// Makes the exception for a RAS error code met on an entry, with the system's text for that code.
         /// </summary>
-        public static VsException TryCreateException(int errorCode, VsErrorType errorType, Guid entryId, string entryName)
+        public static VsException CreateException(int errorCode, VsErrorType errorType, Guid entryId, string entryName)
         {
             var text = new StringBuilder(512);
             var message = RasNativeMethods.RasGetErrorString(errorCode, text, text.Capacity) == 0

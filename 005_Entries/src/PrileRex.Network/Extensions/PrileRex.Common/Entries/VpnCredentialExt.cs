@@ -71,7 +71,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             var dwResult = RasNativeMethods.RasSetCredentials(null, entryName, ref credentials, clear);
             if (dwResult != 0)
             {
-                throw RasHelper.TryCreateException(dwResult, clear ? VsErrorType.Delete : VsErrorType.SetProperties, Guid.Empty, entryName);
+                throw RasHelper.CreateException(dwResult, clear ? VsErrorType.Delete : VsErrorType.SetProperties, Guid.Empty, entryName);
             }
         }
     }

@@ -106,7 +106,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                     }
                     else
                     {
-                        throw RasHelper.TryCreateException(dwResult);
+                        throw RasHelper.CreateException(dwResult);
                     }
                 }
                 finally
@@ -150,7 +150,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                     }
                     else
                     {
-                        throw RasHelper.TryCreateException(dwResult);
+                        throw RasHelper.CreateException(dwResult);
                     }
                 }
                 finally

@@ -93,7 +93,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                 throw new ArgumentException("device");
 
             var dwResult = RasNativeMethods.RasValidateEntryName(null, extensible.Name);
-            if (dwResult != 0) throw RasHelper.TryCreateException(dwResult, VsErrorType.Create, extensible.Id, extensible.Name);
+            if (dwResult != 0) throw RasHelper.CreateException(dwResult, VsErrorType.Create, extensible.Id, extensible.Name);
 
             var entry = new RasEntry();
             entry.Init();
@@ -164,7 +164,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             }
 
             var dwResult = RasNativeMethods.RasDeleteEntry(extensible.PhoneBook, extensible.Name);
-            if (dwResult != 0) throw RasHelper.TryCreateException(dwResult, VsErrorType.Delete, extensible.Id, extensible.Name);
+            if (dwResult != 0) throw RasHelper.CreateException(dwResult, VsErrorType.Delete, extensible.Id, extensible.Name);
         }
 
         #endregion
@@ -327,7 +327,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                 var dwResult = RasNativeMethods.RasDial(lpDialExt, null, lpDialParams, 0, null, out rasConn);
                 if (dwResult != 0)
                 {
-                    throw RasHelper.TryCreateException(dwResult, VsErrorType.Connect, extensible.Id, extensible.Name);
+                    throw RasHelper.CreateException(dwResult, VsErrorType.Connect, extensible.Id, extensible.Name);
                 }
             }
             catch (Exception)
@@ -362,7 +362,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                 var dwResult = RasNativeMethods.RasHangUp(extensible.ConnectionHandle);
                 if (dwResult != 0 && dwResult != NoConnection)
                 {
-                    throw RasHelper.TryCreateException(dwResult, VsErrorType.Hangup, extensible.Id, extensible.Name);
+                    throw RasHelper.CreateException(dwResult, VsErrorType.Hangup, extensible.Id, extensible.Name);
                 }
 
                 var m = 0;
@@ -408,7 +408,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                             continue;
 
                         default:
-                            throw RasHelper.TryCreateException(dwResult, VsErrorType.GetProperties, Guid.Empty, entryName);
+                            throw RasHelper.CreateException(dwResult, VsErrorType.GetProperties, Guid.Empty, entryName);
                     }
                 }
                 finally
@@ -440,7 +440,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                 int dwResult = RasNativeMethods.RasSetEntryProperties(null, entryName, lpEntry, entry.dwSize, lpDevice, device.dwSize);
                 if (dwResult != 0)
                 {
-                    throw RasHelper.TryCreateException(dwResult, VsErrorType.SetProperties, Guid.Empty, entryName);
+                    throw RasHelper.CreateException(dwResult, VsErrorType.SetProperties, Guid.Empty, entryName);
                 }
             }
             finally
