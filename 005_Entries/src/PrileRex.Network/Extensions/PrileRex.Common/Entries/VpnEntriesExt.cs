@@ -28,7 +28,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             {
                 var newEntry = new VpnEntry { Name = rasEntryName.szEntryName, PhoneBook = rasEntryName.szPhonebook };
                 newEntry.Load();
-                ((HashSet<VpnEntry>)extensible).Add(newEntry);
+                extensible.Add(newEntry);
             }
 
             extensible.CacheEntries();
@@ -38,8 +38,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
 
             foreach (var rawConnection in rawConnections)
             {
-                var rawConn = rawConnection;
-                var entry = extensible.FirstOrDefault(item => item.Id == rawConn.guidEntry);
+                var entry = extensible.FirstOrDefault(item => item.Id == rawConnection.guidEntry);
                 if (entry != null)
                 {
                     entry.ConnectionHandle = new VsSafeHandle(rawConnection.hRasConn);
@@ -66,7 +65,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                                    };
 
                 newEntry.Load();
-                ((HashSet<VpnEntry>)extensible).Add(newEntry);
+                extensible.Add(newEntry);
             }
 
             extensible.CacheEntries();

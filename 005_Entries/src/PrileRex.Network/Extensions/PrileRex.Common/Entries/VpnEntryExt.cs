@@ -187,7 +187,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                 return;
             }
 
-            if ((int)rasEntry.dwVpnStrategy == (int)newStrategy)
+            if (rasEntry.dwVpnStrategy == newStrategy)
             {
                 VsLogger.Information("Strategy {0} for \"{1}\" already installed.", newStrategy, extensible);
                 return;
