@@ -80,15 +80,15 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             while (repeat)
             {
                 repeat = false;
-                var lpRasEntryName = new RasEntryName();
-                lpRasEntryName.Init();
+                var entryName = new RasEntryName();
+                entryName.Init();
 
                 var lpEntryNamesCount = IntPtr.Zero;
                 var lpRasEntryNameBuffer = IntPtr.Zero;
                 try
                 {
                     lpRasEntryNameBuffer = Marshal.AllocHGlobal(dwSize);
-                    Marshal.StructureToPtr(lpRasEntryName, lpRasEntryNameBuffer, true);
+                    Marshal.StructureToPtr(entryName, lpRasEntryNameBuffer, true);
 
                     var dwResult = RasNativeMethods.RasEnumEntries(IntPtr.Zero, null, lpRasEntryNameBuffer, ref dwSize, ref lpEntryNamesCount);
                     if (dwResult == 0)
@@ -124,14 +124,14 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             while (repeat)
             {
                 repeat = false;
-                var lpRasConnection = new RasConnection();
-                lpRasConnection.Init();
+                var connection = new RasConnection();
+                connection.Init();
 
                 var lpBuffer = IntPtr.Zero;
                 try
                 {
                     lpBuffer = Marshal.AllocHGlobal(dwSize);
-                    Marshal.StructureToPtr(lpRasConnection, lpBuffer, true);
+                    Marshal.StructureToPtr(connection, lpBuffer, true);
 
                     IntPtr lpdwEntriesCount;
                     var dwResult = RasNativeMethods.RasEnumConnections(lpBuffer, ref dwSize, out lpdwEntriesCount);

@@ -52,14 +52,14 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             entry.ConnectionDuration = TimeSpan.Zero;
             if (entry.IsConnected())
             {
-                var lpStatistics = new RasConnectionStatistics();
-                lpStatistics.Init();
+                var statistics = new RasConnectionStatistics();
+                statistics.Init();
 
                 IntPtr lpBuffer = IntPtr.Zero;
                 try
                 {
-                    lpBuffer = Marshal.AllocHGlobal(lpStatistics.dwSize);
-                    Marshal.StructureToPtr(lpStatistics, lpBuffer, true);
+                    lpBuffer = Marshal.AllocHGlobal(statistics.dwSize);
+                    Marshal.StructureToPtr(statistics, lpBuffer, true);
 
                     int dwResult = RasNativeMethods.RasGetConnectionStatistics(entry.ConnectionHandle, lpBuffer);
                     if (dwResult != 0)
@@ -69,10 +69,10 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                         return;
                     }
 
-                    lpStatistics = lpBuffer.ToStructure<RasConnectionStatistics>();
-                    if (lpStatistics.dwConnectDuration > 0)
+                    statistics = lpBuffer.ToStructure<RasConnectionStatistics>();
+                    if (statistics.dwConnectDuration > 0)
                     {
-                        entry.ConnectionDuration = TimeSpan.FromMilliseconds(lpStatistics.dwConnectDuration - lpStatistics.dwConnectDuration % 1000);
+                        entry.ConnectionDuration = TimeSpan.FromMilliseconds(statistics.dwConnectDuration - statistics.dwConnectDuration % 1000);
                     }
                 }
                 finally
@@ -388,14 +388,14 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             var dwSize = new IntPtr(RasEntry.GetSize());
             while (true)
             {
-                var lpRasEntry = new RasEntry();
-                lpRasEntry.Init();
+                var emptyEntry = new RasEntry();
+                emptyEntry.Init();
 
                 var lpBuffer = IntPtr.Zero;
                 try
                 {
                     lpBuffer = Marshal.AllocHGlobal(dwSize);
-                    Marshal.StructureToPtr(lpRasEntry, lpBuffer, true);
+                    Marshal.StructureToPtr(emptyEntry, lpBuffer, true);
 
                     var dwResult = RasNativeMethods.RasGetEntryProperties(null, entryName, lpBuffer, ref dwSize, IntPtr.Zero, IntPtr.Zero);
                     switch (dwResult)
