@@ -365,11 +365,11 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
                     throw RasHelper.CreateException(dwResult, VsErrorType.Hangup, extensible.Id, extensible.Name);
                 }
 
-                var m = 0;
-                var count = 10;
-                while (m < count && extensible.IsConnectionActive())
+                var attempt = 0;
+                var maxAttempts = 10;
+                while (attempt < maxAttempts && extensible.IsConnectionActive())
                 {
-                    Thread.Sleep(++m * 50);
+                    Thread.Sleep(++attempt * 50);
                 }
             }
             finally
