@@ -46,7 +46,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
         /// <summary>
         /// Deletes the credentials saved for the entry.
         /// </summary>
-        public static void Dalete(this VpnCredential extensible, string entryName)
+        public static void Delete(this VpnCredential extensible, string entryName)
         {
             SetCredentials(entryName, new RasCredentials { dwMask = UserCredentials | RasCredentialsMask.PreSharedKey }, true);
         }

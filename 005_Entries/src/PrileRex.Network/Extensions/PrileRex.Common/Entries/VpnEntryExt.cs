@@ -160,7 +160,7 @@ namespace PrileRex.Network.Extensions.PrileRex.Common.Entries
             }
             if (credential.UserName.IsValid())
             {
-                credential.Dalete(extensible.Name);
+                credential.Delete(extensible.Name);
             }
 
             var dwResult = RasNativeMethods.RasDeleteEntry(extensible.PhoneBook, extensible.Name);
