@@ -42,7 +42,7 @@ namespace PrileRex.Common.Models.PrileRexStatApi
         public List<ConnectionEvent> ConnectionEvents { get; set; }
 
         [DataMember(Name = "u_id")]
-        public int UserdId { get; set; }
+        public int UserId { get; set; }
 
         [DataMember(Name = "u_vpn_login")]
         public string UserVpnLogin { get; set; }

@@ -47,7 +47,7 @@ namespace PrileRex.Controls.Dialogs.Metro
                 try
                 {
                     _updInfo = PrileRexApi.CheckUpdates();
-                    if (_updInfo.IsApdateAvailable == "1")
+                    if (_updInfo.IsUpdateAvailable == "1")
                     {
                         Task.Run(() =>
                         {

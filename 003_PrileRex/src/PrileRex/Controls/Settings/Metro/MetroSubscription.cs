@@ -178,7 +178,7 @@ namespace PrileRex.Controls.Settings.Metro
       {
         Task.Run(() =>
         {
-          if (int.Parse(PrileRexApi.CheckUpdates().IsApdateAvailable) == 1)
+          if (int.Parse(PrileRexApi.CheckUpdates().IsUpdateAvailable) == 1)
           {
             using (var updateFrm = new MetroUpdateDialog(PrileRexApi.CheckUpdates()))
             {

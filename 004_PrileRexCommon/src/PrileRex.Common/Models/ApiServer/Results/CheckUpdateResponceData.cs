@@ -11,7 +11,7 @@ namespace PrileRex.Common.Models.ApiServer.Results
         public string MustToUpdate { get; set; }
 
         [DataMember(Name = "update_available", Order = 1)]
-        public string IsApdateAvailable { get; set; }
+        public string IsUpdateAvailable { get; set; }
 
         [DataMember(Name = "current_version", Order = 1)]
         public string CurrentVersion { get; set; }
