@@ -40,7 +40,7 @@ namespace PrileRex.Controls.Common
 		#region import
 
 		//===============================================================================================================
-		private const int MaxNumerOfCustomVpnsInMainMenu = 4;
+		private const int MaxNumberOfCustomVpnsInMainMenu = 4;
 
 		//===============================================================================================================
 		private IDataService _dataSvc;
@@ -49,7 +49,7 @@ namespace PrileRex.Controls.Common
 		private static IAppStateService _appStateSvc;
 
 		//===============================================================================================================
-		private Timer _connLifiTimeTimer;
+		private Timer _connLifetimeTimer;
 
 		private readonly List<ToolStripMenuItem> _connectedDefinedMenuItems;
 		private readonly List<ToolStripMenuItem> _connectedCustomMenuItems;
@@ -123,10 +123,10 @@ namespace PrileRex.Controls.Common
 					collect.Remove(selected);
 				}
 
-				var default_defined = Data.DefinedEntry;
-				if (default_defined.IsValid())
+				var definedEntry = Data.DefinedEntry;
+				if (definedEntry.IsValid())
 				{
-					collect.Remove(default_defined);
+					collect.Remove(definedEntry);
 				}
 
 				return collect.ToArray();
@@ -214,15 +214,15 @@ namespace PrileRex.Controls.Common
 			_connectedDefinedMenuItems = new List<ToolStripMenuItem>();
 			_connectedCustomMenuItems = new List<ToolStripMenuItem>();
 
-			_connLifiTimeTimer = new Timer(1000);
-			_connLifiTimeTimer.Elapsed += OnPerformUpdateConnectionLifetime;
-			_connLifiTimeTimer.Start();
+			_connLifetimeTimer = new Timer(1000);
+			_connLifetimeTimer.Elapsed += OnPerformUpdateConnectionLifetime;
+			_connLifetimeTimer.Start();
 
 			DataManager.OnBeginWorkAction += OnDataManager_BeginEndWorkAction;
 			DataManager.OnEndWorkAction += OnDataManager_BeginEndWorkAction;
 
-			var sessionSvc = VsServicesLocator.GetService<IVpnWatcherService>();
-			sessionSvc.OnStateChanged += OnVpnState_Changed;
+			var vpnWatcherSvc = VsServicesLocator.GetService<IVpnWatcherService>();
+			vpnWatcherSvc.OnStateChanged += OnVpnState_Changed;
 		}
 
 		//===============================================================================================================
@@ -230,17 +230,17 @@ namespace PrileRex.Controls.Common
 		{
 			if (disposing)
 			{
-				_connLifiTimeTimer.Stop();
-				using (_connLifiTimeTimer)
+				_connLifetimeTimer.Stop();
+				using (_connLifetimeTimer)
 				{
 				}
-				_connLifiTimeTimer = null;
+				_connLifetimeTimer = null;
 
 				DataManager.OnBeginWorkAction -= OnDataManager_BeginEndWorkAction;
 				DataManager.OnEndWorkAction -= OnDataManager_BeginEndWorkAction;
 
-				var sessionSvc = VsServicesLocator.GetService<IVpnWatcherService>();
-				sessionSvc.OnStateChanged -= OnVpnState_Changed;
+				var vpnWatcherSvc = VsServicesLocator.GetService<IVpnWatcherService>();
+				vpnWatcherSvc.OnStateChanged -= OnVpnState_Changed;
 			}
 			base.Dispose(disposing);
 		}
@@ -299,8 +299,7 @@ namespace PrileRex.Controls.Common
 
 			foreach (var tsMenuItem in _connectedDefinedMenuItems)
 			{
-				var item = tsMenuItem;
-				Items.Add(item);
+				Items.Add(tsMenuItem);
 			}
 
 			Items.Add(items[22]); //Take from servers
@@ -313,8 +312,7 @@ namespace PrileRex.Controls.Common
 
 			foreach (var tsMenuItem in _connectedCustomMenuItems)
 			{
-				var item = tsMenuItem;
-				Items.Add(item);
+				Items.Add(tsMenuItem);
 			}
 
 			if (items.ContainsKey(31) || items.ContainsKey(35)) //Custom entries (disconnected)
@@ -713,7 +711,7 @@ namespace PrileRex.Controls.Common
 			}
 
 			int i = 0;
-			for (; (stack.Count > 0) && (customEntriesItemsCount + i) < MaxNumerOfCustomVpnsInMainMenu; i++)
+			for (; (stack.Count > 0) && (customEntriesItemsCount + i) < MaxNumberOfCustomVpnsInMainMenu; i++)
 			{
 				items[31 + i] = stack.Pop();
 			}
