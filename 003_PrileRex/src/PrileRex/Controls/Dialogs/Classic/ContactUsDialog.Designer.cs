@@ -253,7 +253,7 @@ namespace PrileRex.Controls.Dialogs.Classic
             this._ctrTextBoxEmail.Name = "_ctrTextBoxEmail";
             this._ctrTextBoxEmail.Size = new System.Drawing.Size(433, 20);
             this._ctrTextBoxEmail.TabIndex = 4;
-            this._ctrTextBoxEmail.TextChanged += new System.EventHandler(this.OnTtextBoxEmail_TextChanged);
+            this._ctrTextBoxEmail.TextChanged += new System.EventHandler(this.OnTextBoxEmail_TextChanged);
             // 
             // _ctrLabel5
             // 

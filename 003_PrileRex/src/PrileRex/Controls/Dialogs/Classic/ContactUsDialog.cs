@@ -134,7 +134,7 @@ namespace PrileRex.Controls.Dialogs.Classic
             this._ctrButtonSubmit.Enabled = this.IsValidAssistanceType && this.IsValidComment && this.IsValidEmail;
         }
 
-        private void OnTtextBoxEmail_TextChanged(object sender, EventArgs e)
+        private void OnTextBoxEmail_TextChanged(object sender, EventArgs e)
         {
             this._ctrButtonSubmit.Enabled = this.IsValidAssistanceType && this.IsValidComment && this.IsValidEmail;
         }
