@@ -97,7 +97,7 @@ namespace PrileRex.Controls.Dialogs.Classic
             {
                 OnButtonSubmit_Click(_ctrButtonSubmit, EventArgs.Empty);
             }
-            else if (e.KeyChar == 27)
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 OnButtonCancel_Click(_ctrButtonCancel, EventArgs.Empty);
             }

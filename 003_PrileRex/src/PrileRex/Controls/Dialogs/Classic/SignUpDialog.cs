@@ -174,7 +174,7 @@ namespace PrileRex.Controls.Dialogs.Classic
 			{
 				OnButtonRegister_Click(_ctrButtonRegister, EventArgs.Empty);
 			}
-			else if (e.KeyChar == 27)
+			else if (e.KeyChar == (char)Keys.Escape)
 			{
 				OnButtonCancel_Click(_ctrButtonCancel, EventArgs.Empty);
 			}
