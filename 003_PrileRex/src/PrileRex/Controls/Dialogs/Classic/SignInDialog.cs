@@ -170,8 +170,8 @@ namespace PrileRex.Controls.Dialogs.Classic
 				var task = Task.Factory.StartNew(state =>
 				{
 					var values = (String[])state;
-					var response = TorvarelApi.Login(values[0], values[1], ref error);
-					if(response)
+					var loggedIn = TorvarelApi.Login(values[0], values[1], ref error);
+					if(loggedIn)
 						TorvarelApi.Subscribe(ref error);
 				}, items);
 

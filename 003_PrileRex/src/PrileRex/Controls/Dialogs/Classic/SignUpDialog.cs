@@ -199,8 +199,8 @@ namespace PrileRex.Controls.Dialogs.Classic
 				//Communication with API Server
 				var task = Task.Factory.StartNew(state =>
 							{
-								var userNameAndPasswords = (string[])state;
-								TorvarelApi.Register(userNameAndPasswords[0], userNameAndPasswords[1], userNameAndPasswords[2], ref error);
+								var userNamePasswordAndEmail = (string[])state;
+								TorvarelApi.Register(userNamePasswordAndEmail[0], userNamePasswordAndEmail[1], userNamePasswordAndEmail[2], ref error);
 							}, new [] { UserName, Password1, Email });
 
 				try
