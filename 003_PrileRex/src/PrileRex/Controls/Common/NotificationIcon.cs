@@ -60,7 +60,7 @@ namespace PrileRex.Controls.Common
 
         private int _iconProcessingUpdaterState;
         private System.Timers.Timer _iconProcessingTimer;
-        private bool _someEntrConnectingOrDisconnecting;
+        private bool _someEntryConnectingOrDisconnecting;
 
         private NotifyIcon _ctrNotifyIcon;
         private IContainer components = null;
@@ -246,7 +246,7 @@ namespace PrileRex.Controls.Common
                         return;
                     }
 
-                    if (Data.IsNetworkSecurable)
+                    if (Data.IsNetworkSecure)
                         UpdateIcon(_ctrNotifyIcon, "IcoAppReadySecure", toolTipText, ToolTipIcon.Info);
                     else
                         UpdateIcon(_ctrNotifyIcon, "IcoAppReadyUnsecure", toolTipText, ToolTipIcon.Info);
@@ -417,10 +417,10 @@ namespace PrileRex.Controls.Common
         private void OnBeginWorkAction(object sender, WorkActionEventArgs args)
         {
             if (args.Type == WorkActionType.ConnectEntryStart)
-                _someEntrConnectingOrDisconnecting = true;
+                _someEntryConnectingOrDisconnecting = true;
             else
             if (args.Type == WorkActionType.DisconnectEntryStart)
-                _someEntrConnectingOrDisconnecting = true;
+                _someEntryConnectingOrDisconnecting = true;
 
             UpdateIconSafe(NotificationType.VpnSelect);
         }
@@ -428,10 +428,10 @@ namespace PrileRex.Controls.Common
         private void OnEndWorkAction(object sender, WorkActionEventArgs args)
         {
             if (args.Type == WorkActionType.ConnectEntryFinish)
-                _someEntrConnectingOrDisconnecting = false;
+                _someEntryConnectingOrDisconnecting = false;
             else
             if (args.Type == WorkActionType.DisconnectEntryFinish)
-                _someEntrConnectingOrDisconnecting = false;
+                _someEntryConnectingOrDisconnecting = false;
 
             UpdateIconSafe(NotificationType.VpnSelect);
         }
@@ -497,7 +497,7 @@ namespace PrileRex.Controls.Common
 
             Action action = () =>
             {
-                if (!_someEntrConnectingOrDisconnecting)
+                if (!_someEntryConnectingOrDisconnecting)
                 {
                     // blinking over: back to the icon of the state
                     if (_iconProcessingUpdaterState != 0)

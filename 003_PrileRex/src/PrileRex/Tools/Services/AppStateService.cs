@@ -69,7 +69,7 @@ namespace PrileRex.Tools.Services
 
             if (Settings.ConnectAutomatically && Data.IsNetworkAvailable)
             {
-                if (!Data.IsNetworkSecurable)
+                if (!Data.IsNetworkSecure)
                 {
                     // connect automatically if wlan not secured
                     // only once
@@ -268,7 +268,7 @@ namespace PrileRex.Tools.Services
                     ReconnectAutomatically(Settings.LastConnectedVpnProfileId);
                 }
 
-                if(Settings.ConnectAutomatically && !Data.IsNetworkSecurable)
+                if(Settings.ConnectAutomatically && !Data.IsNetworkSecure)
                 {
                     ConnectAutomatically();
                 }

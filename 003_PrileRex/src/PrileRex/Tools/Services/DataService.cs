@@ -123,7 +123,7 @@ namespace PrileRex.Tools.Services
       }
     }
 
-    public bool IsNetworkSecurable
+    public bool IsNetworkSecure
     {
       get
       {

@@ -128,7 +128,7 @@ namespace PrileRex.Controls.Settings.Classic
         {
             if (!IsInitialize) return;
             SaveAdditionalSettings();
-            if (!Settings.ConnectAutomatically || Data.Entries.HasConnected() || Data.IsNetworkSecurable)
+            if (!Settings.ConnectAutomatically || Data.Entries.HasConnected() || Data.IsNetworkSecure)
             {
                 return;
             }

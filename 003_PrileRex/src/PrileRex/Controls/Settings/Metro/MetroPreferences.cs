@@ -430,7 +430,7 @@ namespace PrileRex.Controls.Settings.Metro
 
 			this.SaveAdditionalSettings();
 
-			if (!this.Settings.ConnectAutomatically || Data.Entries.HasConnected() || Data.IsNetworkSecurable)
+			if (!this.Settings.ConnectAutomatically || Data.Entries.HasConnected() || Data.IsNetworkSecure)
 			{
 				return;
 			}

@@ -11,7 +11,7 @@ namespace PrileRex.Common.Tools.Services.Interfaces
 
         bool IsNetworkAvailable { get; }
 
-        bool IsNetworkSecurable { get; }
+        bool IsNetworkSecure { get; }
 
         VpnEntries Entries { get; }
 
