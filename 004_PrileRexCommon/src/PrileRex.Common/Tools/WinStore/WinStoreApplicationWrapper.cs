@@ -51,7 +51,7 @@ namespace PrileRex.Common.Tools.WinStore
 
         #endregion
 
-        #region Properites
+        #region Properties
 
         public bool CanInstall
         {
