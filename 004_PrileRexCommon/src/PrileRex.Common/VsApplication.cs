@@ -62,16 +62,16 @@ namespace PrileRex.Common
             {
                 if (_machineId.IsNotValid())
                 {
-                    var idParts = new List<object>();
+                    var tempId = new List<object>();
 
                     // From VolumeSerialNumber get serial number for disk
-                    VsWmi.Execute(idParts, "SELECT VolumeSerialNumber FROM Win32_LogicalDisk WHERE DeviceID = 'C:'", "VolumeSerialNumber");
+                    VsWmi.Execute(tempId, "SELECT VolumeSerialNumber FROM Win32_LogicalDisk WHERE DeviceID = 'C:'", "VolumeSerialNumber");
 
                     // From SerialNumber and Product get serial number for mothther board.
-                    VsWmi.Execute(idParts, "SELECT SerialNumber, Product FROM Win32_BaseBoard", "SerialNumber", "Product");
+                    VsWmi.Execute(tempId, "SELECT SerialNumber, Product FROM Win32_BaseBoard", "SerialNumber", "Product");
 
                     // Merge
-                    _machineId = string.Join("-", idParts.ToArray());
+                    _machineId = string.Join("-", tempId.ToArray());
                 }
 
                 return _machineId;
